@@ -203,7 +203,6 @@ namespace ChessSpider
             txtCommentsMax.Location = new Point(313, 267);
             txtCommentsMax.MaxLength = 4;
             txtCommentsMax.Name = "txtCommentsMax";
-            txtCommentsMax.PlaceholderText = "Max";
             txtCommentsMax.Size = new Size(43, 23);
             txtCommentsMax.TabIndex = 20;
             // 
@@ -212,7 +211,6 @@ namespace ChessSpider
             txtComplexityMax.Location = new Point(126, 267);
             txtComplexityMax.MaxLength = 4;
             txtComplexityMax.Name = "txtComplexityMax";
-            txtComplexityMax.PlaceholderText = "Max";
             txtComplexityMax.Size = new Size(43, 23);
             txtComplexityMax.TabIndex = 18;
             // 
@@ -221,7 +219,6 @@ namespace ChessSpider
             txtCommentsMin.Location = new Point(264, 267);
             txtCommentsMin.MaxLength = 4;
             txtCommentsMin.Name = "txtCommentsMin";
-            txtCommentsMin.PlaceholderText = "Min";
             txtCommentsMin.Size = new Size(43, 23);
             txtCommentsMin.TabIndex = 19;
             // 
@@ -240,7 +237,6 @@ namespace ChessSpider
             txtComplexityMin.Location = new Point(77, 267);
             txtComplexityMin.MaxLength = 4;
             txtComplexityMin.Name = "txtComplexityMin";
-            txtComplexityMin.PlaceholderText = "Min";
             txtComplexityMin.Size = new Size(43, 23);
             txtComplexityMin.TabIndex = 17;
             // 
@@ -299,7 +295,6 @@ namespace ChessSpider
             txtEloBMax.Location = new Point(124, 143);
             txtEloBMax.MaxLength = 4;
             txtEloBMax.Name = "txtEloBMax";
-            txtEloBMax.PlaceholderText = "Max";
             txtEloBMax.Size = new Size(43, 23);
             txtEloBMax.TabIndex = 9;
             // 
@@ -308,7 +303,6 @@ namespace ChessSpider
             txtEloWMax.Location = new Point(124, 107);
             txtEloWMax.MaxLength = 4;
             txtEloWMax.Name = "txtEloWMax";
-            txtEloWMax.PlaceholderText = "Max";
             txtEloWMax.Size = new Size(43, 23);
             txtEloWMax.TabIndex = 7;
             // 
@@ -397,7 +391,6 @@ namespace ChessSpider
             txtEloBMin.Location = new Point(76, 143);
             txtEloBMin.MaxLength = 4;
             txtEloBMin.Name = "txtEloBMin";
-            txtEloBMin.PlaceholderText = "Min";
             txtEloBMin.Size = new Size(43, 23);
             txtEloBMin.TabIndex = 8;
             // 
@@ -416,7 +409,6 @@ namespace ChessSpider
             txtEloWMin.Location = new Point(76, 107);
             txtEloWMin.MaxLength = 4;
             txtEloWMin.Name = "txtEloWMin";
-            txtEloWMin.PlaceholderText = "Min";
             txtEloWMin.Size = new Size(43, 23);
             txtEloWMin.TabIndex = 6;
             // 

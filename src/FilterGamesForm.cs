@@ -16,6 +16,10 @@ namespace ChessSpider
         /// </summary>
         private const int SquareSize = 25;
         private GameForm GMForm;
+        /// <summary>
+        /// The pieces drawn on the setup board, at most one per square.
+        /// </summary>
+        private readonly List<ChessPiece> chessPieces = new List<ChessPiece>();
         private int offset;
         private string imgPath;
         private System.ComponentModel.IContainer components;
@@ -115,6 +119,35 @@ namespace ChessSpider
         private TextBox txtAnnotator;
         private Label lblAnnotator;
         private Button btnGamePosition;
+
+        /// <summary>
+        /// Joins what the designer leaves unjoined: the load, the setup board's painting, the
+        /// piece palette and the endgame labels.
+        /// </summary>
+        public FilterGamesForm(GameForm gameForm)
+        {
+            GMForm = gameForm;
+            InitializeComponent();
+            InitNumericTextBoxes();
+            PopulateECOCodeDropDown();
+            Load += FilterGames_Load;
+            picSetupPosition.Paint += picSetupPosition_Paint;
+            picWN.Click += picWN_Click;
+            picWB.Click += picWB_Click;
+            picWQ.Click += picWQ_Click;
+            picWK.Click += picWK_Click;
+            picWP.Click += picWP_Click;
+            picBR.Click += picBR_Click;
+            picBN.Click += picBN_Click;
+            picBB.Click += picBB_Click;
+            picBQ.Click += picBQ_Click;
+            picBK.Click += picBK_Click;
+            picBP.Click += picBP_Click;
+            foreach (RadioButton endgame in tabEndgame.Controls.OfType<RadioButton>())
+            {
+                endgame.Text = ReplaceChessPiecesForEndgame(endgame.Text);
+            }
+        }
 
         // Properties to store filter values.
         public string White { get; set; }

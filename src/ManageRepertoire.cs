@@ -39,6 +39,8 @@ public partial class ManageRepertoire : Form
         // confirmation twice on close.
         this.FormClosing -= Form_FormClosing;
         this.FormClosing += Form_FormClosing;
+        // Closing asks in Form_FormClosing before unsaved changes are lost.
+        this.btnCancel.Click += (s, e) => this.Close();
     }
 
     /// <summary>

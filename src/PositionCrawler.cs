@@ -183,7 +183,7 @@ namespace ChessSpider
             PositionParser parser = new PositionParser ();
 
             parser.InitPositionInfo (
-                PositionParser.initialPosition, ref parser.LastPosition, ref parser.ParentPosition, ref parser.posStack, 1
+                PositionParser.initialPosition, ref parser.LastPosition, ref parser.ParentPosition, ref parser.posStack, (byte)Side.white
             );
 
             bool WhitePositionFound = false;

@@ -216,7 +216,7 @@ namespace ChessSpider
 
                 // Average is used whenever neither One nor Both is checked. Both is checked by
                 // default in the designer.
-                EloCriteria criteria = rbtOne.Checked ? EloCriteria.AtLeastOneElo : rbtBoth.Checked ? EloCriteria.BothPlayersElo : EloCriteria.AverageElo;
+                EloCriteria criteria = rbtOne.Checked ? EloCriteria.One : rbtBoth.Checked ? EloCriteria.Both : EloCriteria.Average;
                 // Parse relies on the box holding digits only. KeyPress blocks other characters,
                 // TextChanged puts back the default for anything unparsable, and MaxLength 4 keeps
                 // the value well inside int range.
@@ -227,7 +227,7 @@ namespace ChessSpider
                 Application.UseWaitCursor = false;
                 // Takes the folder part of the downloaded file path, so "C:\games\twic.pgn" gives
                 // "C:\games".
-                var resultForm = new ResultForm(TWIC[..TWIC.LastIndexOf("\\")], PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
+                var resultForm = new ResultForm(Path.GetDirectoryName(TWIC), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
                 resultForm.ShowDialog();
             }
             else
@@ -252,7 +252,7 @@ namespace ChessSpider
                 // honoured.
                 this.ExcludeUncheckedPositions();
 
-                EloCriteria criteria = rbtOne.Checked ? EloCriteria.AtLeastOneElo : rbtBoth.Checked ? EloCriteria.BothPlayersElo : EloCriteria.AverageElo;
+                EloCriteria criteria = rbtOne.Checked ? EloCriteria.One : rbtBoth.Checked ? EloCriteria.Both : EloCriteria.Average;
                 PositionCrawler positionCrawler = new PositionCrawler(PGNFileInput, Int32.Parse(txtMinElo.Text), lblInfo, criteria);
                 positionCrawler.DoIt(WhitePositions, BlackPositions);
 
@@ -260,7 +260,7 @@ namespace ChessSpider
                 Application.UseWaitCursor = false;
                 // The folder of the chosen PGN file is passed to the result form, so
                 // "D:\pgn\games.pgn" gives "D:\pgn".
-                var resultForm = new ResultForm(PGNFileInput[..PGNFileInput.LastIndexOf("\\")], PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
+                var resultForm = new ResultForm(Path.GetDirectoryName(PGNFileInput), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
                 resultForm.ShowDialog();
                 resultForm.BringToFront();
             }
