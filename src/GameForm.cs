@@ -2434,8 +2434,8 @@ namespace ChessSpider
         {
             if (newply >= 0 && newply <= CurrentGame.SplitMoves.Length)
             {
-                // onMove is 0 when blackStarted is true, which is when White moves first.
-                byte onMove = (byte)(CurrentGame.BlackStarted ? 0 : 1);
+                // onMove is 0 (Side.white) when WhiteMove is true, which is when White moves first.
+                byte onMove = (byte)(CurrentGame.WhiteMove ? 0 : 1);
                 PositionParser positionParser = new PositionParser();
                 positionParser.InitPositionInfo(initialPositionOrSetup, ref positionParser.LastPosition, ref positionParser.ParentPosition, ref positionParser.posStack, onMove);
                 GamePosition CurrentPosition = new GamePosition

@@ -50,9 +50,8 @@ public class RulesTests
         var positions = Replay("e4 e5 (c5 Nf3 (Nc3 Nc6) d6) Nf3", out bool error);
         Assert.False(error);
         Assert.Equal(Ui.After("e4 c5"), positions[2]);
-        Assert.Equal(Ui.After("e4 c5 Nc3"), positions[4]);
-        Assert.Equal(Ui.After("e4 c5 Nf3"), positions[5]);
-        Assert.Equal(Ui.After("e4 e5"), positions[6]);
+        Assert.Equal(Ui.After("e4 c5 Nc3 Nc6"), positions[5]);
+        Assert.Equal(Ui.After("e4 c5 Nf3 d6"), positions[6]);
         Assert.Equal(Ui.After("e4 e5 Nf3"), positions[7]);
     }
 
