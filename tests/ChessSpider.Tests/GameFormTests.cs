@@ -76,7 +76,6 @@ public class GameFormTests
         var links = Ui.Get<List<LinkLabel>>(form, "Links");
         Assert.Equal(form.CurrentGame.SplitMoves.Length, links.Count(l => l.Tag is int));
 
-        Ui.Get<PictureBox>(form, "picMoveNext").GetType();
         form.GetType().GetMethod("GameForm_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, [form, new KeyEventArgs(Keys.OemPeriod)]);
         Ui.Pump(() => CurrentPly(form) == 40);
         Assert.Equal(Ui.After("e4 e5 Nf3 d6 d4 Bg4 dxe5 Bxf3 Qxf3 dxe5 Bc4 Nf6 Qb3 Qe7 Nc3 c6 Bg5 b5 Nxb5 cxb5 Bxb5+ Nbd7 O-O-O Rd8 Rxd7 Rxd7 Rd1 Qe6 Bxd7+"), GameForm.Position);
@@ -88,5 +87,139 @@ public class GameFormTests
         var diagram = links.Single(l => l.Name == "Diagram 1").Controls.OfType<PictureBox>().Single();
         typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(diagram, [EventArgs.Empty]);
         Assert.True(Ui.Get<Dictionary<string, ImageInfo>>(form, "textToImageMap")["Diagram 1"].BlackPerspective);
+    }
+
+    [Fact]
+    public void RotatingTheBoardTurnsTheCornerLabel()
+    {
+        using var form = Ui.Start();
+        Ui.Call(form, "picFlipBoard_Click", form, EventArgs.Empty);
+        Ui.Pump(() => Ui.Get<Label>(form, "lblCoordinate").Text == "h8");
+    }
+
+    /// <summary>
+    /// Sets the remembered filter fields as Filter Games' Search does, then updates the list.
+    /// </summary>
+    static int Filter(GameForm form, Action set)
+    {
+        Ui.Call(form, "ClearSearchFields");
+        set();
+        Ui.Call(form, "UpdateList");
+        return Ui.Rows(form);
+    }
+
+    [Fact]
+    public void TheHeaderFilterListsTheMatchingGamesAndClearFilterAllAgain()
+    {
+        using var form = Ui.Start();
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousWhite = "morphy"));
+        Assert.Equal("1 game", Ui.Get<Label>(form, "lblInfo").Text);
+        Assert.Equal(1, Filter(form, () => { FilterGamesForm.PreviousWhite = "Fischer"; FilterGamesForm.PreviousIgnoreColours = true; }));
+        Assert.Equal(0, Filter(form, () => FilterGamesForm.PreviousWhite = "Fischer"));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEloWMin = "2800"));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousYear = "1858"));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousECO = "B07 "));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousWhiteWin = false));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousCommentsMin = 1));
+        Ui.Call(form, "btnClearFilter_Click", form, EventArgs.Empty);
+        Assert.Equal(4, Ui.Rows(form));
+    }
+
+    [Fact]
+    public void APositionSearchListsTheGamesThatReachItAndOpensThemThere()
+    {
+        using var form = Ui.Start();
+        form.FromSetupPosition = true;
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousSearchedPosition = Ui.After("e4 e5 Nf3 d6 d4 Bg4 dxe5 Bxf3 Qxf3 dxe5 Bc4 Nf6 Qb3 Qe7 Nc3 c6 Bg5 b5 Nxb5 cxb5 Bxb5+ Nbd7 O-O-O Rd8 Rxd7 Rxd7 Rd1 Qb4")));
+        Assert.Equal("Morphy, Paul", form.CurrentGame.White);
+        Assert.Equal(29, CurrentPly(form));
+
+        Ui.Call(form, "btnClearFilter_Click", form, EventArgs.Empty);
+        Ui.Call(form, "GotoPosition", form.CurrentGame.StartingPosition, 4, true);
+        Ui.Call(form, "menuPosition_FindPosition_Click");
+        Assert.Equal(1, Ui.Rows(form));
+        Assert.Equal(4, CurrentPly(form));
+    }
+
+    [Fact]
+    public void AnEndgameSearchListsTheGamesThatReachIt()
+    {
+        using var form = Ui.Start();
+        Ui.Call(form, "SetCurrentFile", Ui.WritePgn("own.pgn", OwnGames));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 0));
+        Assert.Equal("Brown", form.CurrentGame.White);
+        Assert.Equal(1, CurrentPly(form));
+    }
+
+    [Fact]
+    public void TheCurrentGamesPlayersEventSiteAndEcoListTheirGames()
+    {
+        using var form = Ui.Start();
+        Ui.Call(form, "LoadGame", 3, true, 0);
+        Ui.Call(form, "menuGame_GetCurrentBlack_Click", form, EventArgs.Empty);
+        Assert.Equal(1, Ui.Rows(form));
+        Assert.Equal("Fischer, Robert James", form.CurrentGame.Black);
+        Ui.Call(form, "btnClearFilter_Click", form, EventArgs.Empty);
+        Ui.Call(form, "menuGame_GetCurrentECO_Click", form, EventArgs.Empty);
+        Assert.Equal(1, Ui.Rows(form));
+    }
+
+    [Fact]
+    public void ExportedGamesOpenAsTheSameGames()
+    {
+        using var form = Ui.Start();
+        string file = Path.Combine(Path.GetDirectoryName(Ui.WritePgn("x.pgn", "")), "export.pgn");
+        Ui.Answer(file, "OK");
+        Ui.Click(form, "menuGame_ExportGames");
+        Assert.Equal(["Successfully exported 4 games."], Ui.Messages);
+        var before = Ui.Get<System.Data.DataTable>(form, "Games").Rows.Cast<System.Data.DataRow>().Select(r => r["White"] + " " + r["Notation"]).ToList();
+        Ui.Call(form, "SetCurrentFile", file);
+        Assert.Equal(before, Ui.Get<System.Data.DataTable>(form, "Games").Rows.Cast<System.Data.DataRow>().Select(r => r["White"] + " " + r["Notation"]));
+    }
+
+    [Fact]
+    public void ExitSavesTheGameAndPlyThatTheNextStartShows()
+    {
+        var form = Ui.Start();
+        Ui.Call(form, "LoadGame", 3, true, 7);
+        Ui.Answer("Yes");
+        form.Close();
+        Assert.Equal(["Are you sure you want to exit?"], Ui.Messages);
+        Assert.Equal(3, Properties.Settings.Default.LastGameNumber);
+        Assert.Equal(7, Properties.Settings.Default.LastPlyNumber);
+        using var next = Ui.Start(keepSettings: true);
+        Assert.Equal(3, next.CurrentGame.GameNumber);
+        Assert.Equal(7, CurrentPly(next));
+    }
+
+    [Fact]
+    public void StopEndsALongSearchEarly()
+    {
+        using var form = Ui.Start();
+        Ui.Call(form, "SetCurrentFile", Ui.WritePgn("own.pgn", OwnGames.Replace("1. Rxa4 Kd7", "1. e4 e5").Replace("[FEN \"r3k3/8/8/8/n7/8/8/R3K3 w - - 0 1\"]", "")));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousSearchedPosition = Ui.After("e4")));
+
+        var search = (Task)form.GetType().GetMethod("UpdateList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, []);
+        Ui.Get<Button>(form, "btnStop").PerformClick();
+        Ui.Pump(() => search.IsCompleted);
+        Assert.Equal(0, Ui.Rows(form));
+        Assert.True(Ui.Get<MenuStrip>(form, "menuGameForm").Enabled);
+    }
+
+    [Fact]
+    public void HelpHandsThePdfToTheViewerAndAboutNamesTheProgram()
+    {
+        using var form = Ui.Start();
+        string shown = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        string viewer = Ui.WritePgn("viewer", $"#!/bin/sh\n[ -f \"$1\" ] && echo \"$1\" > {shown}\n");
+        Assert.Equal(0, System.Diagnostics.Process.Start("chmod", $"+x {viewer}").WaitForExit(5000) ? 0 : 1);
+        Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+        Environment.CurrentDirectory = AppContext.BaseDirectory;
+        Ui.Click(form, "menuHelp_Help");
+        Ui.Pump(() => File.Exists(shown) && File.ReadAllText(shown).Contains("ChessSpider!.pdf"));
+
+        Ui.Answer("OK");
+        Ui.Click(form, "menuHelp_About");
+        Assert.StartsWith("ChessSpider! 4.0", Ui.Messages.Single());
     }
 }

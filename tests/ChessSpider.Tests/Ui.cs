@@ -86,8 +86,8 @@ static class Ui
     }
 
     /// <summary>
-    /// Starts the main window as Program.Main does, with no saved settings unless keepSettings,
-    /// and waits until its games are listed.
+    /// Starts the main window as Program.Main does in a new process, with no saved settings
+    /// unless keepSettings, and waits until its games are listed.
     /// </summary>
     public static GameForm Start(bool keepSettings = false)
     {
@@ -97,6 +97,10 @@ static class Ui
             Properties.Settings.Default.LastGameNumber = 0;
             Properties.Settings.Default.LastPlyNumber = 0;
             Properties.Settings.Default.Save();
+        }
+        foreach (var remembered in typeof(FilterGamesForm).GetProperties(BindingFlags.Public | BindingFlags.Static))
+        {
+            remembered.SetValue(null, null);
         }
         var form = new GameForm();
         form.Show();
