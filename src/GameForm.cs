@@ -1538,6 +1538,8 @@ namespace ChessSpider
         {
             // Define the columns matching the struct properties
             Games = new DataTable();
+            // The grid makes new columns for a new table, so they are hidden and named again.
+            InitGridDone = false;
             Games.Columns.Clear();
             Games.Columns.Add("GameNumber", typeof(int));
             Games.Columns.Add("White", typeof(string));

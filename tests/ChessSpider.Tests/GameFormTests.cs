@@ -47,6 +47,7 @@ public class GameFormTests
         Ui.Click(form, "menuGameForm_File_OpenPGN");
         Ui.Pump(() => Ui.Rows(form) == 2 && form.CurrentGame.White == "Smith");
         Assert.Equal(file, Properties.Settings.Default.RecentFiles[0]);
+        Assert.False(Ui.Get<DataGridView>(form, "dgvGames").Columns["Notation"].Visible);
 
         Ui.Answer("OK");
         Ui.Call(form, "SetCurrentFile", file + ".gone");
