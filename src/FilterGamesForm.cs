@@ -147,6 +147,11 @@ namespace ChessSpider
             {
                 endgame.Text = ReplaceChessPiecesForEndgame(endgame.Text);
             }
+            // The form's scaling leaves these buttons 21 pixels high, where Mono draws no text.
+            foreach (Button button in new[] { btnSearch, btnCancel, btnReset, btnStart, btnClearPosition, btnGamePosition, btnApplyFEN })
+            {
+                button.Height = 23;
+            }
         }
 
         // Properties to store filter values.

@@ -394,6 +394,9 @@ namespace ChessSpider
             try
             {
                 dgvGames.SuspendLayout();
+                // The searches below write to the rows on a worker thread, so the grid lets go of
+                // them until the new view is bound.
+                dgvGames.DataSource = null;
                 FilteredView.AllowEdit = true;
 
                 var filter = new StringBuilder();
@@ -494,6 +497,8 @@ namespace ChessSpider
             {
                 FilteredView.AllowEdit = false;
                 dgvGames.DataSource = FilteredView;
+                // The grid makes new columns for each new view, so they are hidden and named again.
+                InitGridDone = false;
                 dgvGames.ResumeLayout();
                 btnClearFilter.Visible = (rowFilterString != defaultSearchString);
             }
@@ -1538,8 +1543,6 @@ namespace ChessSpider
         {
             // Define the columns matching the struct properties
             Games = new DataTable();
-            // The grid makes new columns for a new table, so they are hidden and named again.
-            InitGridDone = false;
             Games.Columns.Clear();
             Games.Columns.Add("GameNumber", typeof(int));
             Games.Columns.Add("White", typeof(string));

@@ -115,6 +115,7 @@ public class GameFormTests
         using var form = Ui.Start();
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousWhite = "morphy"));
         Assert.Equal("1 game", Ui.Get<Label>(form, "lblInfo").Text);
+        Assert.False(Ui.Get<DataGridView>(form, "dgvGames").Columns["Notation"].Visible);
         Assert.Equal(1, Filter(form, () => { FilterGamesForm.PreviousWhite = "Fischer"; FilterGamesForm.PreviousIgnoreColours = true; }));
         Assert.Equal(0, Filter(form, () => FilterGamesForm.PreviousWhite = "Fischer"));
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEloWMin = "2800"));
