@@ -42,7 +42,7 @@ public class GameFormTests
     public void OpeningAFileListsItsGamesAndAMissingFileIsRefused()
     {
         using var form = Ui.Start();
-        string file = Ui.WritePgn("own.pgn", OwnGames);
+        string file = Ui.WriteFile("own.pgn", OwnGames);
         Ui.Answer(file);
         Ui.Click(form, "menuGameForm_File_OpenPGN");
         Ui.Pump(() => Ui.Rows(form) == 2 && form.CurrentGame.White == "Smith");
@@ -147,7 +147,7 @@ public class GameFormTests
     public void AnEndgameSearchListsTheGamesThatReachIt()
     {
         using var form = Ui.Start();
-        Ui.Call(form, "SetCurrentFile", Ui.WritePgn("own.pgn", OwnGames));
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames));
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 0));
         Assert.Equal("Brown", form.CurrentGame.White);
         Assert.Equal(1, CurrentPly(form));
@@ -170,7 +170,7 @@ public class GameFormTests
     public void ExportedGamesOpenAsTheSameGames()
     {
         using var form = Ui.Start();
-        string file = Path.Combine(Path.GetDirectoryName(Ui.WritePgn("x.pgn", "")), "export.pgn");
+        string file = Path.Combine(Path.GetDirectoryName(Ui.WriteFile("x.pgn", "")), "export.pgn");
         Ui.Answer(file, "OK");
         Ui.Click(form, "menuGame_ExportGames");
         Assert.Equal(["Successfully exported 4 games."], Ui.Messages);
@@ -198,7 +198,7 @@ public class GameFormTests
     public void StopEndsALongSearchEarly()
     {
         using var form = Ui.Start();
-        Ui.Call(form, "SetCurrentFile", Ui.WritePgn("own.pgn", OwnGames.Replace("1. Rxa4 Kd7", "1. e4 e5").Replace("[FEN \"r3k3/8/8/8/n7/8/8/R3K3 w - - 0 1\"]", "")));
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames.Replace("1. Rxa4 Kd7", "1. e4 e5").Replace("[FEN \"r3k3/8/8/8/n7/8/8/R3K3 w - - 0 1\"]", "")));
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousSearchedPosition = Ui.After("e4")));
 
         var search = (Task)form.GetType().GetMethod("UpdateList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, []);
@@ -213,8 +213,8 @@ public class GameFormTests
     {
         using var form = Ui.Start();
         string shown = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        string viewer = Ui.WritePgn("viewer", $"#!/bin/sh\n[ -f \"$1\" ] && echo \"$1\" > {shown}\n");
-        Assert.Equal(0, System.Diagnostics.Process.Start("chmod", $"+x {viewer}").WaitForExit(5000) ? 0 : 1);
+        string viewer = Ui.WriteFile("viewer", $"#!/bin/sh\n[ -f \"$1\" ] && echo \"$1\" > {shown}\n");
+        System.Diagnostics.Process.Start("chmod", $"+x {viewer}").WaitForExit();
         Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
         Environment.CurrentDirectory = AppContext.BaseDirectory;
         Ui.Click(form, "menuHelp_Help");

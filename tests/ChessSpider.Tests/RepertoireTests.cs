@@ -13,7 +13,7 @@ public class RepertoireTests
         Ui.Click(form, "menuPosition_AddToRepertoire");
         Assert.Equal(["Please open a Repertoire file first."], Ui.Messages);
 
-        string file = Path.Combine(Path.GetDirectoryName(Ui.WritePgn("x.txt", "")), "mine.txt");
+        string file = Path.Combine(Path.GetDirectoryName(Ui.WriteFile("x.txt", "")), "mine.txt");
         Ui.Answer(file, "OK");
         Ui.Click(form, "menuRepertoire_CreateRepertoireFile");
         Assert.True(File.Exists(file));
@@ -34,7 +34,7 @@ public class RepertoireTests
     [Fact]
     public void TheManageDialogAddsRemovesSavesAndCancels()
     {
-        string file = Ui.WritePgn("rep.txt", "1. e4 e5\n1. d4\n");
+        string file = Ui.WriteFile("rep.txt", "1. e4 e5\n1. d4\n");
         var dialog = new ManageRepertoire(Ui.After("c4"), file);
         dialog.Show();
         var info = Ui.Get<Label>(dialog, "lblInfo");

@@ -97,7 +97,7 @@ public class RulesTests
     [Fact]
     public void RepertoireFilesReadMoveAndFenLinesAndSaveThemBack()
     {
-        string file = Ui.WritePgn("rep.txt", "1. e4 e5 2. Nf3+\n\nrnbqkbnr/pppppppp/8/8/3P4/8/PPP1PPPP/RNBQKBNR\n");
+        string file = Ui.WriteFile("rep.txt", "1. e4 e5 2. Nf3+\n\nrnbqkbnr/pppppppp/8/8/3P4/8/PPP1PPPP/RNBQKBNR\n");
         new RepertoireLineParser().GetWhitePositions(file, out var positions);
         Assert.Equal([Ui.After("e4 e5 Nf3"), Ui.After("d4")], positions);
         Assert.Equal(2, RepertoireLineParser.WhiteRepertoireLines.Count);

@@ -46,7 +46,7 @@ public class SpiderTests
     [Fact]
     public void TheGamesOfAtLeastTheEloThatReachATickedPositionAreWrittenWithAMarker()
     {
-        string pgn = Ui.WritePgn("games.PGN", Games);
+        string pgn = Ui.WriteFile("games.PGN", Games);
         string white = Crawl(pgn, EloCriteria.One, out string black);
         Assert.Equal(Path.Combine(Path.GetDirectoryName(pgn), "games_White.pgn"), PositionCrawler.PGNWhiteOutput);
         Assert.Equal(["E", "A"], white.Split('\n').Where(l => l.StartsWith("[White ")).Select(l => l.Split('"')[1]));

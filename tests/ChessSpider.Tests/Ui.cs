@@ -111,9 +111,9 @@ static class Ui
     public static int Rows(GameForm form) => Get<DataGridView>(form, "dgvGames").Rows.Count;
 
     /// <summary>
-    /// Writes a PGN file of the given games to a new temporary folder.
+    /// Writes a file with the given text to a new temporary folder.
     /// </summary>
-    public static string WritePgn(string name, string games)
+    public static string WriteFile(string name, string games)
     {
         string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
