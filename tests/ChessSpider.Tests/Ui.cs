@@ -113,12 +113,12 @@ static class Ui
     /// <summary>
     /// Writes a file with the given text to a new temporary folder.
     /// </summary>
-    public static string WriteFile(string name, string games)
+    public static string WriteFile(string name, string text)
     {
         string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         string file = Path.Combine(folder, name);
-        File.WriteAllText(file, games);
+        File.WriteAllText(file, text);
         return file;
     }
 
