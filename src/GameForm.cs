@@ -356,6 +356,7 @@ namespace ChessSpider
                 lastPlyNumber = Properties.Settings.Default.LastPlyNumber;
             }
             await LoadGame(lastGameNumber, true, lastPlyNumber);
+            FirstOpen = false;
         }
 
         /// <summary>
@@ -955,7 +956,7 @@ namespace ChessSpider
 
                 case 12:
                     return (PiecesCount[0] == 1 && PiecesCount[2] == 0 && PiecesCount[6] == 0 && PiecesCount[8] == 1 ||
-                            PiecesCount[0] == 0 && PiecesCount[3] == 1 && PiecesCount[6] == 1 && PiecesCount[8] == 0) &&
+                            PiecesCount[0] == 0 && PiecesCount[2] == 1 && PiecesCount[6] == 1 && PiecesCount[8] == 0) &&
                            PiecesCount[1] == 0 && PiecesCount[7] == 0 && PiecesCount[3] == 0 && PiecesCount[9] == 0;
 
                 case 13:
@@ -980,7 +981,7 @@ namespace ChessSpider
 
                 case 16:
                     return (PiecesCount[0] == 1 && PiecesCount[1] == 0 && PiecesCount[6] == 0 && PiecesCount[7] == 1 ||
-                            PiecesCount[0] == 0 && PiecesCount[2] == 1 && PiecesCount[6] == 1 && PiecesCount[7] == 0) &&
+                            PiecesCount[0] == 0 && PiecesCount[1] == 1 && PiecesCount[6] == 1 && PiecesCount[7] == 0) &&
                            PiecesCount[2] == 0 && PiecesCount[8] == 0 && PiecesCount[3] == 0 && PiecesCount[9] == 0;
 
                 case 17:
@@ -1704,6 +1705,7 @@ namespace ChessSpider
 
                     if (currentIndex >= 0 && currentIndex < dgvGames.Rows.Count-1)
                     {
+                        dgvGames.CurrentCell = dgvGames.Rows[currentIndex].Cells[0];
                         dgvGames.ClearSelection();
                         dgvGames.Rows[currentIndex].Selected = true;
 
@@ -3134,6 +3136,7 @@ namespace ChessSpider
             if (rowIndex < 0 || rowIndex >= dgvGames.Rows.Count)
                 return;
 
+            dgvGames.CurrentCell = dgvGames.Rows[rowIndex].Cells[0];
             dgvGames.ClearSelection(); // Deselect all rows first
 
             // Loop through all cells in the row and select them

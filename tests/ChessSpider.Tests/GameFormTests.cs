@@ -25,6 +25,27 @@ public class GameFormTests
 
         """;
 
+    /// <summary>
+    /// Black keeps the rook against White's bishop (R - B), then against White's knight (R - N),
+    /// after White's first move.
+    /// </summary>
+    const string BlackRookEndings = """
+        [White "Bishop"]
+        [Black "Rook"]
+        [Result "*"]
+        [FEN "r4k2/8/8/8/n7/8/8/3BK3 w - - 0 1"]
+
+        1. Bxa4 Kf7 *
+
+        [White "Knight"]
+        [Black "Rook"]
+        [Result "*"]
+        [FEN "r4k2/8/8/8/b7/8/1N6/4K3 w - - 0 1"]
+
+        1. Nxa4 Kf7 *
+
+        """;
+
     static int CurrentPly(GameForm form) => Ui.Get<int>(form, "CurrentPly");
 
     [Fact]
@@ -57,16 +78,29 @@ public class GameFormTests
     [Fact]
     public void GamesAreChosenFromTheListAndThePastTheEndsIsSaid()
     {
-        using var form = Ui.Start();
+        Properties.Settings.Default.RecentFiles = null;
+        Properties.Settings.Default.LastGameNumber = 3;
+        Properties.Settings.Default.LastPlyNumber = 5;
+        using var form = Ui.Start(keepSettings: true);
         Ui.Click(form, "menuGame_LoadNextGame");
-        Ui.Pump(() => form.CurrentGame.White == "Morphy, Paul");
+        Ui.Pump(() => form.CurrentGame.White == "Kasparov, Garry");
+        Ui.Call(form, "btnMoveToTop_Click", form, EventArgs.Empty);
+        Assert.Equal("Anderssen, Adolf", form.CurrentGame.White);
         Ui.Call(form, "btnMoveToBottom_Click", form, EventArgs.Empty);
         Assert.Equal("Kasparov, Garry", form.CurrentGame.White);
         Ui.Answer("OK");
         Ui.Call(form, "menuGame_LoadNextGame_Click", form, EventArgs.Empty);
         Assert.Equal(["No more games here!"], Ui.Messages);
-        Ui.Call(form, "btnMoveToTop_Click", form, EventArgs.Empty);
-        Assert.Equal("Anderssen, Adolf", form.CurrentGame.White);
+
+        // A random pick of the game already shown is tried again.
+        do
+        {
+            var shown = form.CurrentGame;
+            Ui.Click(form, "menuGame_LoadRandomGames");
+            Ui.Pump(() => form.CurrentGame != shown);
+        }
+        while (form.CurrentGame.GameNumber == 4);
+        Assert.Equal(form.CurrentGame.GameNumber.ToString(), Ui.Get<DataGridView>(form, "dgvGames").CurrentRow.Cells[0].Value.ToString());
     }
 
     [Fact]
@@ -137,20 +171,31 @@ public class GameFormTests
         Assert.Equal(29, CurrentPly(form));
 
         Ui.Call(form, "btnClearFilter_Click", form, EventArgs.Empty);
-        Ui.Call(form, "GotoPosition", form.CurrentGame.StartingPosition, 4, true);
+        Ui.Call(form, "GotoPosition", form.CurrentGame.StartingPosition, 1, true);
         Ui.Call(form, "menuPosition_FindPosition_Click");
-        Assert.Equal(1, Ui.Rows(form));
-        Assert.Equal(4, CurrentPly(form));
+        Assert.Equal(3, Ui.Rows(form));
+        Assert.Equal(1, CurrentPly(form));
+
+        // A click on Kasparov's row, the third, opens game 4 where 1. e4 is reached.
+        var grid = Ui.Get<DataGridView>(form, "dgvGames");
+        grid.CurrentCell = grid.Rows[2].Cells[0];
+        Ui.Call(form, "dgvGames_CellClick", grid, new DataGridViewCellEventArgs(0, 2));
+        Assert.Equal(4, form.CurrentGame.GameNumber);
+        Assert.Equal(1, CurrentPly(form));
     }
 
     [Fact]
     public void AnEndgameSearchListsTheGamesThatReachIt()
     {
         using var form = Ui.Start();
-        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames));
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames + BlackRookEndings));
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 0));
         Assert.Equal("Brown", form.CurrentGame.White);
         Assert.Equal(1, CurrentPly(form));
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 12));
+        Assert.Equal("Bishop", form.CurrentGame.White);
+        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 16));
+        Assert.Equal("Knight", form.CurrentGame.White);
     }
 
     [Fact]
