@@ -152,6 +152,13 @@ namespace ChessSpider
             {
                 button.Height = 23;
             }
+            // It also squeezes the setup board, whose eight ranks are drawn on 25-pixel squares, so
+            // the board is set back to 200 pixels and the buttons under it move down with it.
+            picSetupPosition.Size = new Size(8 * SquareSize, 8 * SquareSize);
+            foreach (Button button in new[] { btnClearPosition, btnStart, btnGamePosition })
+            {
+                button.Top = picSetupPosition.Bottom + 6;
+            }
         }
 
         // Properties to store filter values.
