@@ -118,6 +118,18 @@ namespace ChessSpider
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
+            // Pasted text does not go through KeyPress, so a number box may hold text that is not
+            // a number, or one too long for an int.
+            foreach (var box in new[] { txtEloWMin, txtEloWMax, txtEloBMin, txtEloBMax, txtComplexityMin, txtComplexityMax, txtCommentsMin, txtCommentsMax })
+            {
+                if (!string.IsNullOrEmpty(box.Text) && !int.TryParse(box.Text, out _))
+                {
+                    MessageBox.Show("Invalid number.", "ChessSpider!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    box.Focus();
+                    return;
+                }
+            }
+
             // UpdateRememberingFields stores SearchedPosition by reference, and the clone a few
             // lines below then replaces that reference.
             UpdateRememberingFields();
@@ -134,8 +146,7 @@ namespace ChessSpider
             EloBMax = txtEloBMax.Text;
             Year = txtYear.Text;
             // Empty boxes turn into the default range of 0 to 4000 for complexity and 0 to 500 for
-            // comments. int.Parse can still throw on text that is only digits but is too long for
-            // an int.
+            // comments.
             if (string.IsNullOrEmpty(txtComplexityMin.Text)) { ComplexityMin = 0; }
             else { ComplexityMin = int.Parse(txtComplexityMin.Text); }
             if (string.IsNullOrEmpty(txtComplexityMax.Text)) { ComplexityMax = 4000; }
@@ -371,6 +382,7 @@ namespace ChessSpider
         private void AddChessPiece(Image pieceImage, int file, int rank, bool invalidate = true)
         {
             // Removing any earlier entry first keeps at most one image for each square.
+            chessPieces.Where(p => p.File == file && p.Rank == rank).ToList().ForEach(p => p.Image?.Dispose());
             chessPieces.RemoveAll(p => p.File == file && p.Rank == rank);
 
             chessPieces.Add(new ChessPiece(pieceImage, file, rank));
@@ -492,6 +504,7 @@ namespace ChessSpider
 
         private Image SetupBoardPosition(byte[] Position)
         {
+            chessPieces.ForEach(p => p.Image?.Dispose());
             chessPieces.Clear();
             for (int curr = 0; curr < 64; curr++)
             {

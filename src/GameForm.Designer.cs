@@ -602,7 +602,7 @@ namespace ChessSpider
             lblCoordinate.AutoSize = true;
             lblCoordinate.Font = new Font("Segoe UI", 9F);
             lblCoordinate.ForeColor = Color.White;
-            lblCoordinate.Name = "lblInfo";
+            lblCoordinate.Name = "lblCoordinate";
             lblCoordinate.TabIndex = 19;
             // 
             // btnStop

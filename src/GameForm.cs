@@ -44,9 +44,9 @@ namespace ChessSpider
         private int PlyCount { get; set; }
         /// <summary>
         /// This is exactly the string FilterGamesList builds when every field is at its default.
-        /// Comparing against it tells an unfiltered list apart from a filtered one, which decides
-        /// whether the Clear Filter button shows. If the filter format or the default bounds
-        /// change, this string must change with them.
+        /// FilterGamesList empties a filter equal to it, so an unfiltered list has an empty
+        /// RowFilter, which hides the Clear Filter button. If the filter format or the default
+        /// bounds change, this string must change with them.
         /// </summary>
         private const string defaultSearchString = "(White LIKE '%') AND (Black LIKE '%') AND (WhiteElo >= 0 AND WhiteElo <= 5000) AND (BlackElo >= 0 AND BlackElo <= 5000) AND (Result IN ('1-0', '0-1', '1/2-1/2', '*')) AND (Complexity >= 0 AND Complexity <= 4000) AND (AnnotationCount >= 0 AND AnnotationCount <= 500)";
         public Game_Var CurrentGame { get; set; }
@@ -193,11 +193,12 @@ namespace ChessSpider
             Focus();
         }
 
-        private async Task RefreshBoard()
+        private Task RefreshBoard()
         {
             // Invalidate only queues a repaint; the drawing itself happens later in OnPaint on the
             // UI thread.
-            await Task.Run(() => Invalidate());
+            Invalidate();
+            return Task.CompletedTask;
         }
 
         private void InitializeRecentFilesList()
@@ -374,7 +375,7 @@ namespace ChessSpider
                 lblCurrentFile.Text = CurrentPGNFile;
                 if (FilteredView != null)
                 {
-                    btnClearFilter.Visible = (FilteredView.RowFilter != defaultSearchString);
+                    btnClearFilter.Visible = (FilteredView.RowFilter != string.Empty);
                 }
             }
         }
@@ -501,7 +502,7 @@ namespace ChessSpider
                 // The grid makes new columns for each new view, so they are hidden and named again.
                 InitGridDone = false;
                 dgvGames.ResumeLayout();
-                btnClearFilter.Visible = (rowFilterString != defaultSearchString);
+                btnClearFilter.Visible = (FilteredView.RowFilter != string.Empty);
             }
         }
 
@@ -631,9 +632,12 @@ namespace ChessSpider
             PositionsSearched = 0;
             GamesFound = 0;
 
-            for (int rowNum = 0; rowNum < FilteredView.Count; rowNum++)
+            // GetDataForSearch resets PositionMatchPly, which drops the row from a view filtered
+            // by a position search, so the rows are taken before the loop.
+            DataRowView[] rows = FilteredView.Cast<DataRowView>().ToArray();
+            for (int rowNum = 0; rowNum < rows.Length; rowNum++)
             {
-                DataRowView row = FilteredView[rowNum];
+                DataRowView row = rows[rowNum];
 
                 row["EndgameMatchPly"] = -1;
                 byte[] initialPositionOrSetup = GetDataForSearch(row, rowNum, ref gameNotation, ref sideToMove);
@@ -851,6 +855,8 @@ namespace ChessSpider
                                 GamesFound++;
                                 return Task.FromResult(ply);
                             }
+                            // The endgame did not last, so a later ply may start it again.
+                            matchedPly = -1;
                         }
                     }
 
@@ -1441,10 +1447,11 @@ namespace ChessSpider
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
             // Create the buffer when the board size changes
-            if (buffer == null || buffer.Width != boardSize || buffer.Height != boardSize)
+            if (buffer == null || buffer.Width != boardSize + BoardX || buffer.Height != boardSize + BoardY)
             {
                 // The buffer is allocated with room for the board offset. It is recreated only
-                // when its width or height no longer equals boardSize.
+                // when the board size changes, and the old one is disposed.
+                buffer?.Dispose();
                 buffer = new Bitmap(boardSize + BoardX, boardSize+BoardY); //add x, y
             }
 
@@ -1481,7 +1488,7 @@ namespace ChessSpider
                         {
                             // Pieces are drawn only for a non-zero square value. The value minus 1
                             // indexes the piece image name.
-                            Image img = Image.FromFile(Path.Combine(PositionParser.PieceImageFolder, PositionParser.PieceImageName[Position[piece] - 1]));
+                            using Image img = Image.FromFile(Path.Combine(PositionParser.PieceImageFolder, PositionParser.PieceImageName[Position[piece] - 1]));
                             g.DrawImage(img, x + 1, y + 1, squareSize - 1, squareSize - 1);
                         }
 
@@ -1518,25 +1525,31 @@ namespace ChessSpider
                 btnStop.Visible = false;
                 Cursor.Current = Cursors.WaitCursor;
 
-                // Reads the file as UTF-8 unless a byte-order mark names another encoding, using a
-                // 64 KB buffer.
-                using (var reader = new StreamReader(CurrentPGNFile, Encoding.UTF8, true, 65536)) // Buffered reading
+                try
                 {
-                    lstGames.AddRange(await loader.LoadGamesFromFile(reader, lblInfo));
-                }
+                    // Reads the file as UTF-8 unless a byte-order mark names another encoding,
+                    // using a 64 KB buffer.
+                    using (var reader = new StreamReader(CurrentPGNFile, Encoding.UTF8, true, 65536)) // Buffered reading
+                    {
+                        lstGames.AddRange(await loader.LoadGamesFromFile(reader, lblInfo));
+                    }
 
-                // Convert the games to a DataTable for binding
-                ConvertGamesListToDataTable(lstGames);
-                // The file is added to recent files only if it contained at least one game.
-                if (Games.Rows.Count > 0)
+                    // Convert the games to a DataTable for binding
+                    ConvertGamesListToDataTable(lstGames);
+                    // The file is added to recent files only if it contained at least one game.
+                    if (Games.Rows.Count > 0)
+                    {
+                        AddToRecentFiles(CurrentPGNFile);
+                        await UpdateList();
+                    }
+                }
+                finally
                 {
-                    AddToRecentFiles(CurrentPGNFile);
-                    await UpdateList();
+                    // A load that fails still ends, so the next one is not ignored.
+                    isLoading = false;
+                    Cursor.Current = Cursors.Default;
+                    EnableDisableControls(false);
                 }
-
-                isLoading = false;
-                Cursor.Current = Cursors.Default;
-                EnableDisableControls(false);
             }
         }
 
@@ -1785,6 +1798,11 @@ namespace ChessSpider
                 if (sideToMove.Equals('b')) { blackStarted = false; }
                 //setup board
                 startingPosition = FEN.GetPositionFromFEN(fen);
+                if (startingPosition == null)
+                {
+                    MessageBox.Show("Invalid FEN position.", "ChessSpider!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
             }
             else
             {
@@ -2176,12 +2194,8 @@ namespace ChessSpider
                 Visible = true,
             });
 
-            // Controls are added through Invoke inside ShowNextBatchOfMoves, because this call
-            // runs on a worker thread.
-            await Task.Run(async () =>
-            {
-                ShowNextBatchOfMoves();
-            });
+            // Called on the UI thread, which also reads and sets the panel's scroll position.
+            ShowNextBatchOfMoves();
 
             //Flip Image?
             byte fl = Flipped;
@@ -2491,7 +2505,7 @@ namespace ChessSpider
                                         .ElementAt(newply - 1);
 
                                 //If navigating backwards where Moves only shown up to LastShownPly, auto-show more has to happen here for new ply on screen controls to show up
-                                if (newply> LastShownPly) ShowNextBatchOfMoves(true);
+                                while (Links.IndexOf(linkLabel) >= LastShownPly) ShowNextBatchOfMoves(true);
 
                                 if (linkLabel != null)
                                 {

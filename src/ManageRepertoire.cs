@@ -91,8 +91,9 @@ public partial class ManageRepertoire : Form
             else
             {
                 image = positions.ElementAt(i).GetImage(this.Flipped);
-                // Overwrites the cached image so later refreshes without a flip show the new
-                // orientation.
+                // Overwrites the cached image, disposing the old one, so later refreshes without a
+                // flip show the new orientation.
+                if (dictImages.TryGetValue(positions.ElementAt(i), out Image old)) old.Dispose();
                 dictImages[positions.ElementAt(i)] = image;
             }
 

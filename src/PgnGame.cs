@@ -248,7 +248,7 @@ namespace ChessSpider
                 _ = sb.Append(SPACE).Append(OPEN_ROUND_PAREN).Append(ECO).Append(CLOSE_ROUND_PAREN);
 
             // Result information
-            _ = sb.Append(COMMA).Append(SPACE).Append(Result.ToString().Replace("1/2", "½"));
+            _ = sb.Append(COMMA).Append(SPACE).Append(Result?.Replace("1/2", "½"));
 
             // Annotator information (optional)
             if (!string.IsNullOrEmpty(Annotator))

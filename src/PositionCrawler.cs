@@ -264,7 +264,7 @@ namespace ChessSpider
             do {
                 ++k;
                 sb.Append (plies[foundPositionPly + k]).Append (' ');
-            } while ((foundPositionPly + k - 1) < plies.Length && !plies[foundPositionPly + k].Contains (move));
+            } while ((foundPositionPly + k + 1) < plies.Length && !plies[foundPositionPly + k].Contains (move));
 
             //hide this line
             string hideThisLine = "{[#]} ";

@@ -24,9 +24,9 @@ namespace ChessSpider
             this.outputPath = outputPath;
             this.PGNWhiteOutput = PGNWhiteOutput;
             this.PGNBlackOutput = PGNBlackOutput;
-            btnOpenWhite.Click += (s, e) => btnOpenWhite_Click(s, e);
-            btnOpenBlack.Click += (s, e) => btnOpenBlack_Click(s, e);
-            btnViewFolder.Click += (s, e) => btnViewFolder_Click(s, e);
+            btnOpenWhite.Click += async (s, e) => await btnOpenWhite_Click(s, e);
+            btnOpenBlack.Click += async (s, e) => await btnOpenBlack_Click(s, e);
+            btnViewFolder.Click += async (s, e) => await btnViewFolder_Click(s, e);
         }
 
         private void ResultForm_Load(object sender, EventArgs e)

@@ -56,7 +56,7 @@ namespace ChessSpider
                 req.UserAgent = UserAgent;
                 req.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
 
-                var resp = (HttpWebResponse)req.GetResponse();
+                using var resp = (HttpWebResponse)req.GetResponse();
 
                 // A non-OK status returns "", the same result as finding no archive.
                 if (resp.StatusCode != HttpStatusCode.OK)
@@ -65,7 +65,7 @@ namespace ChessSpider
                     return "";
                 }
                 // Read the available download files listed on the TWIC website.
-                StreamReader sr = new StreamReader(resp.GetResponseStream());
+                using StreamReader sr = new StreamReader(resp.GetResponseStream());
                 string html = sr.ReadToEnd();
                 sr.Close();
 
@@ -94,13 +94,11 @@ namespace ChessSpider
                 {
                     string url = file.Groups[1].Value;
                     int pos = url.LastIndexOf("/") + 1;
-                    // ".../TWIC1500g.zip" gives "twic1500g.zip", then 1500. A remainder that is
-                    // not a plain number throws FormatException, which the WebException handler
-                    // does not catch.
-                    uint thisDD = Convert.ToUInt32(url.AsSpan(pos, url.Length - pos).ToString().ToLower().Replace("twic", "").Replace("g.zip", ""));
+                    // ".../TWIC1500g.zip" gives "twic1500g.zip", then 1500. A link whose remainder
+                    // is not a plain number is skipped.
                     // The test is strictly greater, so the first of equal numbers wins and 0 never
                     // counts as found.
-                    if (thisDD > maxDD)
+                    if (uint.TryParse(url.AsSpan(pos, url.Length - pos).ToString().ToLower().Replace("twic", "").Replace("g.zip", ""), out uint thisDD) && thisDD > maxDD)
                     {
                         maxDD = thisDD;
                         maxUrl = url;
@@ -114,7 +112,7 @@ namespace ChessSpider
             {
                 int pos = maxUrl.LastIndexOf("/") + 1;
                 string fn = maxUrl.AsSpan(pos, maxUrl.Length - pos).ToString();
-                WebClient client = new WebClient();
+                using WebClient client = new WebClient();
                 string localZipFile = OutputDir + fn;
                 if (!File.Exists(localZipFile)) // Allows us to have online and offline downloads
                 {
@@ -125,8 +123,8 @@ namespace ChessSpider
                 string fnDir = OutputDir + pgnFile; // Extract the file here.
                 string pgnOutputPath = fnDir + "\\" + pgnFile + ".pgn";
 
-                // The failure is swallowed, so the path is returned whether or not extraction
-                // succeeded.
+                // A failure is taken as an earlier extraction, so the path is returned when the
+                // file is there and an error otherwise.
                 try
                 {
                     // This works well but if you try to overwrite (extract to an existing directory), it will throw an error.
@@ -142,7 +140,7 @@ namespace ChessSpider
                 {
                     File.Delete(localZipFile);
                 }
-                return Path.GetFullPath(pgnOutputPath);
+                return File.Exists(pgnOutputPath) ? Path.GetFullPath(pgnOutputPath) : "Error - " + fn + " could not be unzipped.";
             }
             return "";
         }

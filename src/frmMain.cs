@@ -227,7 +227,7 @@ namespace ChessSpider
                 Application.UseWaitCursor = false;
                 // Takes the folder part of the downloaded file path, so "C:\games\twic.pgn" gives
                 // "C:\games".
-                var resultForm = new ResultForm(Path.GetDirectoryName(TWIC), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
+                using var resultForm = new ResultForm(Path.GetDirectoryName(TWIC), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
                 resultForm.ShowDialog();
             }
             else
@@ -260,7 +260,7 @@ namespace ChessSpider
                 Application.UseWaitCursor = false;
                 // The folder of the chosen PGN file is passed to the result form, so
                 // "D:\pgn\games.pgn" gives "D:\pgn".
-                var resultForm = new ResultForm(Path.GetDirectoryName(PGNFileInput), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
+                using var resultForm = new ResultForm(Path.GetDirectoryName(PGNFileInput), PositionCrawler.PGNWhiteOutput, PositionCrawler.PGNBlackOutput);
                 resultForm.ShowDialog();
                 resultForm.BringToFront();
             }
@@ -350,6 +350,7 @@ namespace ChessSpider
             }
 
             // The image list is attached only after all images are added, at 200x200 each.
+            this.lvWhitePositions.LargeImageList?.Dispose();
             this.lvWhitePositions.LargeImageList = imgs;
             this.lvWhitePositions.View = System.Windows.Forms.View.LargeIcon;
             this.lvWhitePositions.Visible = true;
@@ -388,6 +389,7 @@ namespace ChessSpider
                 item.Checked = true;
             }
 
+            this.lvBlackPositions.LargeImageList?.Dispose();
             this.lvBlackPositions.LargeImageList = imgs;
             this.lvBlackPositions.View = System.Windows.Forms.View.LargeIcon;
             this.lvBlackPositions.Visible = true;

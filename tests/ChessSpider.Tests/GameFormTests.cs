@@ -46,6 +46,21 @@ public class GameFormTests
 
         """;
 
+    /// <summary>
+    /// R - R after 1. Rxa4 for one ply only, then for good after 2. Kxc1; with its PlyCount tag
+    /// the endgame search asks that the endgame last.
+    /// </summary>
+    const string LastingRookEnding = """
+        [White "Promotion"]
+        [Black "Rook"]
+        [Result "*"]
+        [PlyCount "4"]
+        [FEN "r6k/8/8/8/n7/8/2pK4/R7 w - - 0 1"]
+
+        1. Rxa4 c1=N 2. Kxc1 Kg7 *
+
+        """;
+
     static int CurrentPly(GameForm form) => Ui.Get<int>(form, "CurrentPly");
 
     [Fact]
@@ -69,6 +84,15 @@ public class GameFormTests
         Ui.Pump(() => Ui.Rows(form) == 2 && form.CurrentGame.White == "Smith");
         Assert.Equal(file, Properties.Settings.Default.RecentFiles[0]);
         Assert.False(Ui.Get<DataGridView>(form, "dgvGames").Columns["Notation"].Visible);
+
+        // A file that can't be read, or whose first game has no valid FEN, leaves the next file
+        // loadable.
+        Assert.IsType<IOException>(Record.Exception(() => Ui.Call(form, "SetCurrentFile", "/proc/self/mem")));
+        Ui.Answer("OK", "OK", "OK");
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("bad.pgn", "[FEN \"x w - - 0 1\"]\n\n1. e4 *\n"));
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("two.pgn", OwnGames + OwnGames));
+        Assert.Equal(Enumerable.Repeat("Invalid FEN position.", 3), Ui.Messages);
+        Assert.Equal(4, Ui.Rows(form));
 
         Ui.Answer("OK");
         Ui.Call(form, "SetCurrentFile", file + ".gone");
@@ -130,6 +154,12 @@ public class GameFormTests
         using var form = Ui.Start();
         Ui.Call(form, "picFlipBoard_Click", form, EventArgs.Empty);
         Ui.Pump(() => Ui.Get<Label>(form, "lblCoordinate").Text == "h8");
+
+        // A repaint of the same board keeps its buffer.
+        form.Refresh();
+        var buffer = Ui.Get<Bitmap>(form, "buffer");
+        form.Refresh();
+        Assert.Same(buffer, Ui.Get<Bitmap>(form, "buffer"));
     }
 
     /// <summary>
@@ -159,6 +189,15 @@ public class GameFormTests
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousCommentsMin = 1));
         Ui.Call(form, "btnClearFilter_Click", form, EventArgs.Empty);
         Assert.Equal(4, Ui.Rows(form));
+
+        // Text pasted into a number box is refused and the dialog stays open.
+        using var filter = new FilterGamesForm(form);
+        filter.Show();
+        Ui.Get<TextBox>(filter, "txtComplexityMin").Text = "12a";
+        Ui.Answer("OK");
+        Ui.Call(filter, "btnSearch_Click", filter, EventArgs.Empty);
+        Assert.Equal(["Invalid number."], Ui.Messages);
+        Assert.True(filter.Visible);
     }
 
     [Fact]
@@ -188,14 +227,18 @@ public class GameFormTests
     public void AnEndgameSearchListsTheGamesThatReachIt()
     {
         using var form = Ui.Start();
-        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames + BlackRookEndings));
-        Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 0));
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames + BlackRookEndings + LastingRookEnding));
+        Assert.Equal(2, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 0));
         Assert.Equal("Brown", form.CurrentGame.White);
         Assert.Equal(1, CurrentPly(form));
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 12));
         Assert.Equal("Bishop", form.CurrentGame.White);
         Assert.Equal(1, Filter(form, () => FilterGamesForm.PreviousEndgameSearchedIndex = 16));
         Assert.Equal("Knight", form.CurrentGame.White);
+
+        // With a position search as well, every game that reaches both is listed.
+        Ui.Call(form, "SetCurrentFile", Ui.WriteFile("own.pgn", OwnGames + OwnGames + OwnGames));
+        Assert.Equal(3, Filter(form, () => { FilterGamesForm.PreviousSearchedPosition = FEN.GetPositionFromFEN("r3k3/8/8/8/R7/8/8/4K3"); FilterGamesForm.PreviousEndgameSearchedIndex = 0; }));
     }
 
     [Fact]

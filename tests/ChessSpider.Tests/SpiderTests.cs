@@ -90,7 +90,7 @@ public class SpiderTests
                 var context = listener.GetContext();
                 string path = context.Request.Url.AbsolutePath;
                 byte[] body = files.TryGetValue(path, out var zip) ? zip : System.Text.Encoding.UTF8.GetBytes(
-                    "<a href=\"http://127.0.0.1:8086/twic1500g.zip\">1500</a> <a href=\"http://127.0.0.1:8086/twic1499g.zip\">1499</a>");
+                    "<a href=\"http://127.0.0.1:8086/twic1500g.zip\">1500</a> <a href=\"http://127.0.0.1:8086/twic1499g.zip\">1499</a> <a href=\"http://127.0.0.1:8086/all-twic1501g.zip\">all</a>");
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }

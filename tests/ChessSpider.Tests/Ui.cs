@@ -87,7 +87,8 @@ static class Ui
 
     /// <summary>
     /// Starts the main window as Program.Main does in a new process, with no saved settings
-    /// unless keepSettings, and waits until its games are listed.
+    /// unless keepSettings, and waits until its games are listed and the saved game is restored,
+    /// after which the file's name is shown.
     /// </summary>
     public static GameForm Start(bool keepSettings = false)
     {
@@ -104,7 +105,7 @@ static class Ui
         }
         var form = new GameForm();
         form.Show();
-        Pump(() => form.Visible && form.CurrentGame != null && !Get<bool>(form, "isBusy"));
+        Pump(() => form.Visible && form.CurrentGame != null && !Get<bool>(form, "isBusy") && Get<Label>(form, "lblCurrentFile").Text != "");
         return form;
     }
 
