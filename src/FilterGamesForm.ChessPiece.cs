@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using System.IO;
-using System.Net.Security;
 
 namespace ChessSpider
 {
