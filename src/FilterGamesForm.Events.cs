@@ -229,13 +229,13 @@ namespace ChessSpider
         /// is ('1-0', '0-1', '1/2-1/2', '*'); with only white and black wins it is ('1-0', '0-1').
         /// When nothing is checked it returns an empty string rather than "()".
         /// </summary>
-        public static string GetResultFilter(bool chkW, bool chkB, bool chkD, bool chkI)
+        public static string GetResultFilter(bool whiteWin, bool blackWin, bool draw, bool incomplete)
         {
             StringBuilder filter = new StringBuilder("(");
-            if (chkW) filter.Append("'1-0', ");
-            if (chkB) filter.Append("'0-1', ");
-            if (chkD) filter.Append("'1/2-1/2', ");
-            if (chkI) filter.Append("'*'");
+            if (whiteWin) filter.Append("'1-0', ");
+            if (blackWin) filter.Append("'0-1', ");
+            if (draw) filter.Append("'1/2-1/2', ");
+            if (incomplete) filter.Append("'*'");
             string tempFilter = filter.ToString();
             // Only the last appended entry can leave a trailing ", ", because '*' is appended
             // without one. Slicing by filter.Length works because tempFilter is an exact copy of

@@ -197,10 +197,10 @@ namespace ChessSpider
         /// These are nullable, so each result flag can be true, false or null. Code that reads them
         /// has to decide what null means instead of treating it as false.
         /// </summary>
-        public bool? chkW { get; set; }
-        public bool? chkB { get; set; }
-        public bool? chkD { get; set; }
-        public bool? chkI { get; set; }
+        public bool? WhiteWin { get; set; }
+        public bool? BlackWin { get; set; }
+        public bool? Draw { get; set; }
+        public bool? Incomplete { get; set; }
         /// <summary>
         /// This holds a byte array reference, and assigning it does not copy the array. If the
         /// board array is changed later, the stored filter changes with it.

@@ -306,8 +306,7 @@ namespace ChessSpider
             if (dgvGames.Columns[e.ColumnIndex].Name == "WhiteElo" || dgvGames.Columns[e.ColumnIndex].Name == "BlackElo"
                 || dgvGames.Columns[e.ColumnIndex].Name == "Length")
             {
-                int val;
-                if (e.Value is int && (val = (int)e.Value) == 0)
+                if (e.Value is int val && val == 0)
                 {
                     // Check if the value is 0 and actually an integer, not a string
                     e.Value = ""; // Replace 0 with an empty string
@@ -385,7 +384,7 @@ namespace ChessSpider
         /// </summary>
         private async Task FilterGamesList(string White, string Black, bool IgnoreColours, string Event, string Site, string Annotator, string EloWMin, string EloWMax, string EloBMin, string EloBMax, string Year,
         int ComplexityMin, int ComplexityMax, int CommentsMin, int CommentsMax, string ECO,
-        bool chkW, bool chkB, bool chkD, bool chkI, byte[] Position, int SearchedEndgameIndex)
+        bool whiteWin, bool blackWin, bool draw, bool incomplete, byte[] Position, int SearchedEndgameIndex)
         {
             string rowFilterString = string.Empty;
             FilteredView = new DataView(Games);
@@ -445,7 +444,7 @@ namespace ChessSpider
                     if (!string.IsNullOrEmpty(ECO)) filter.Append($"(ECO LIKE '%{ECO}%') AND ");
 
                     //filter by result
-                    string res = FilterGamesForm.GetResultFilter(chkW, chkB, chkD, chkI);
+                    string res = FilterGamesForm.GetResultFilter(whiteWin, blackWin, draw, incomplete);
                     // If no result box is ticked, the filter becomes Result = '' and hides every
                     // game that has a result.
                     if (!string.IsNullOrEmpty(res))
@@ -552,7 +551,7 @@ namespace ChessSpider
                 var row = dgvGames.Rows[e.RowIndex];
                 dgvGames.ClearSelection();
                 row.Selected = true;
-                await LoadIt(row);
+                await LoadGameFromRow(row);
             }
         }
 
@@ -572,7 +571,7 @@ namespace ChessSpider
             updatedTable.Clear();
 
             string gameNotation = "";
-            byte sideToMove = (byte)0;
+            byte sideToMove = 0;
             PositionsSearched = 0;
             GamesFound = 0;
 
@@ -628,7 +627,7 @@ namespace ChessSpider
             updatedTable.Clear();
 
             string gameNotation = "";
-            byte sideToMove = (byte)0;
+            byte sideToMove = 0;
             PositionsSearched = 0;
             GamesFound = 0;
 
@@ -696,7 +695,7 @@ namespace ChessSpider
                 int spaceIndex = fen.IndexOf(' ');
                 // The character after the first space in a FEN is the side to move: 'w' means
                 // White, anything else means Black.
-                sideToMove = (byte)(fen[spaceIndex + 1] == 'w' ? (byte)Side.white : (byte)Side.black);
+                sideToMove = fen[spaceIndex + 1] == 'w' ? (byte)Side.white : (byte)Side.black;
                 initialPositionOrSetup = FEN.GetPositionFromFEN(fen.AsSpan(0, spaceIndex).ToString());
             }
             else
@@ -728,7 +727,7 @@ namespace ChessSpider
 
                 //piece count filter
                 for (int piece = 1; piece <= 12; piece++)
-                    PiecesCount[piece - 1] = (byte)initialPositionOrSetup.Where(p => p == (byte)piece).Count();
+                    PiecesCount[piece - 1] = (byte)initialPositionOrSetup.Where(p => p == piece).Count();
 
                 var removedPos = new Stack<byte[]>();
 
@@ -748,7 +747,7 @@ namespace ChessSpider
                     int ply = 0;
                     for (; ply < plyCount && ply < CurrentPly + numMoves; ply++)
                     {
-                        var move = SplitMoves[ply].ToString();
+                        var move = SplitMoves[ply];
                         GamePosition curGamePos = positionParser.GetCurrentPosition(move, ref HasError, ref PiecesCount, searchedPositionPiecesCount, ref from, ref to, ref removedPos, noCapOrPawn);
                         if (HasError) return -1;
 
@@ -803,7 +802,7 @@ namespace ChessSpider
             {
                 //piece count filter
                 for (int piece = 1; piece <= 12; piece++)
-                    PiecesCount[piece - 1] = (byte)initialPositionOrSetup.Where(p => p == (byte)piece).Count();
+                    PiecesCount[piece - 1] = (byte)initialPositionOrSetup.Where(p => p == piece).Count();
 
                 //first check for success: search endgame in initialPosition
                 if (MatchesEndgameType(initialPositionOrSetup, searchedEndgameIndex)) return Task.FromResult(0);
@@ -826,7 +825,7 @@ namespace ChessSpider
                 {
                     for (int ply = 0; ply < plyCount; ply++)
                     {
-                        var move = SplitMoves[ply].ToString();
+                        var move = SplitMoves[ply];
                         GamePosition curGamePos = positionParser.GetCurrentPosition(move, ref HasError, ref PiecesCount, null, ref from, ref to, ref removedPos, false);
                         MoveSource = from; // for highlighting the move on the board
                         MoveDest = to;
@@ -895,7 +894,7 @@ namespace ChessSpider
         /// <summary>
         /// Checks only the shared PiecesCount array (index = piece code - 1). The board itself is
         /// read only where bishop square colours are compared, in cases 3, 7, 10 and 14, which look
-        /// up the squares of piece codes 3 and 9. Any index outside 0..32 never matches.
+        /// up the squares of the white and the black bishop. Any index outside 0..32 never matches.
         /// </summary>
         bool MatchesEndgameType(byte[] currentPosition, int searchedEndgameIndex)
         {
@@ -918,8 +917,8 @@ namespace ChessSpider
                 case 3:
                     return PiecesCount[0] == 1 && PiecesCount[6] == 1 && PiecesCount[1] == 0 && PiecesCount[7] == 0 &&
                            PiecesCount[2] == 1 && PiecesCount[8] == 1 && PiecesCount[3] == 0 && PiecesCount[9] == 0 &&
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 3)) ==
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 9));
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.WhiteBishop)) ==
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.BlackBishop));
 
                 case 4:
                     return PiecesCount[0] == 0 && PiecesCount[6] == 0 &&
@@ -939,8 +938,8 @@ namespace ChessSpider
                 case 7:
                     return PiecesCount[0] == 1 && PiecesCount[6] == 1 && PiecesCount[1] == 0 && PiecesCount[7] == 0 &&
                            PiecesCount[2] == 1 && PiecesCount[8] == 1 && PiecesCount[3] == 0 && PiecesCount[9] == 0 &&
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 3)) !=
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 9));
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.WhiteBishop)) !=
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.BlackBishop));
 
                 case 8:
                     return PiecesCount[0] == 0 && PiecesCount[6] == 0 && PiecesCount[1] == 0 && PiecesCount[7] == 0 &&
@@ -953,8 +952,8 @@ namespace ChessSpider
                 case 10:
                     return PiecesCount[0] == 0 && PiecesCount[6] == 0 && PiecesCount[1] == 0 && PiecesCount[7] == 0 &&
                            PiecesCount[2] == 1 && PiecesCount[8] == 1 && PiecesCount[3] == 0 && PiecesCount[9] == 0 &&
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 3)) ==
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 9));
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.WhiteBishop)) ==
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.BlackBishop));
 
                 case 11:
                     return PiecesCount[0] == 0 && PiecesCount[6] == 0 && PiecesCount[1] == 1 && PiecesCount[7] == 1 &&
@@ -974,8 +973,8 @@ namespace ChessSpider
                 case 14:
                     return PiecesCount[0] == 0 && PiecesCount[6] == 0 && PiecesCount[1] == 0 && PiecesCount[7] == 0 &&
                            PiecesCount[2] == 1 && PiecesCount[8] == 1 && PiecesCount[3] == 0 && PiecesCount[9] == 0 &&
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 3)) !=
-                           WhatColour(Array.FindIndex(currentPosition, sq => sq == 9));
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.WhiteBishop)) !=
+                           WhatColour(Array.FindIndex(currentPosition, sq => sq == (byte)ChessPieces.BlackBishop));
 
                 case 15:
                     return PiecesCount[3] == 0 && PiecesCount[9] == 0 && PiecesCount[0] == 0 && PiecesCount[6] == 0 &&
@@ -1459,7 +1458,7 @@ namespace ChessSpider
             {
                 for (int col = 1; col <= 8; col++)
                 {
-                    int piece = PositionParser.GetFlatSquare(col, btmrow);
+                    int square = PositionParser.GetFlatSquare(col, btmrow);
                     using (SolidBrush brush = new(Color.White))
                     {
                         // Unflipped, col 1 and btmrow 1 map to the left column and bottom row.
@@ -1477,18 +1476,18 @@ namespace ChessSpider
                         // played.
                         if (CurrentPly > 0)
                         {
-                            if(MoveSource == piece || MoveDest == piece)
+                            if(MoveSource == square || MoveDest == square)
                             {
                                 brush.Color = Color.LightGreen;
                                 g.FillRectangle(brush, x + 1, y + 1, squareSize - 2, squareSize - 2);
                             }
                         }
 
-                        if (Position[piece] > 0)
+                        if (Position[square] > 0)
                         {
                             // Pieces are drawn only for a non-zero square value. The value minus 1
                             // indexes the piece image name.
-                            using Image img = Image.FromFile(Path.Combine(PositionParser.PieceImageFolder, PositionParser.PieceImageName[Position[piece] - 1]));
+                            using Image img = Image.FromFile(Path.Combine(PositionParser.PieceImageFolder, PositionParser.PieceImageName[Position[square] - 1]));
                             g.DrawImage(img, x + 1, y + 1, squareSize - 1, squareSize - 1);
                         }
 
@@ -1639,7 +1638,7 @@ namespace ChessSpider
 
         private List<string> GetRecentFiles()
         {
-            // Step 1: Check if the recent files list is empty
+            // Check if the recent files list is empty
             if (Properties.Settings.Default.RecentFiles == null ||
                 Properties.Settings.Default.RecentFiles.Count == 0)
             {
@@ -1672,7 +1671,7 @@ namespace ChessSpider
                 CurrentPGNFile = FallbackPGNFile;
             }
 
-            // Step 2: Return the recent files list if it exists, otherwise return an empty list
+            // Return the recent files list if it exists, otherwise return an empty list
             return Properties.Settings.Default.RecentFiles != null
                 ? Properties.Settings.Default.RecentFiles.Cast<string>().ToList()
                 : new List<string>();
@@ -1780,10 +1779,10 @@ namespace ChessSpider
             ThisGameNotation = thisGame.Notation;
 
             byte[] startingPosition;
-            // blackStarted stays true when White moves first and becomes false only when the FEN
+            // whiteStarted stays true when White moves first and becomes false only when the FEN
             // names Black to move. The constructor below receives both this value and its
             // negation.
-            bool blackStarted = true;
+            bool whiteStarted = true;
             // Start of game is either FEN string or initial position
             int moveNumber = 1;
             string fen = thisGame.FEN;
@@ -1795,7 +1794,7 @@ namespace ChessSpider
                 // becomes 0.
                 int.TryParse(fen.AsSpan(fen.LastIndexOf(' ') + 1), out moveNumber);
 
-                if (sideToMove.Equals('b')) { blackStarted = false; }
+                if (sideToMove.Equals('b')) { whiteStarted = false; }
                 //setup board
                 startingPosition = FEN.GetPositionFromFEN(fen);
                 if (startingPosition == null)
@@ -1812,7 +1811,7 @@ namespace ChessSpider
             GameText = Helpers.ModifyPGNmoves(ThisGameNotation);
             CurrentGame = new Game_Var(gameNumber, startingPosition,
                     thisGame.White, thisGame.Black, thisGame.ECO, thisGame.Event, thisGame.Site, startingPosition,
-                    GameText, blackStarted, MoveOffset, thisGame.Result, thisGame.FriendlyHeader, !blackStarted, moveNumber);
+                    GameText, whiteStarted, MoveOffset, thisGame.Result, thisGame.FriendlyHeader, !whiteStarted, moveNumber);
 
             //decode the game from the notation - CurrentGame is a variable within the form
             await DecodeGame_Var(CurrentGame, startingPosition);
@@ -1854,7 +1853,6 @@ namespace ChessSpider
             {
                 Promoted = 0;
                 MoveOffset = CurrentGame.MoveOffset;
-                _ = CurrentGame.WhiteMove;
                 if (CurrentGame.SplitMoves.Any(m => m.Contains("Z0"))) // Discard games with null moves
                     return;
 
@@ -1880,10 +1878,10 @@ namespace ChessSpider
         #region Prepare Notation for Formatted Display
         private async Task ParseNotation()
         {
-            await ParseIt();
+            await BuildNotationLinks();
         }
 
-        private async Task ParseIt()
+        private async Task BuildNotationLinks()
         {
             numDiagrams = 0;
             byte[] pos = new byte[64];
@@ -1899,7 +1897,7 @@ namespace ChessSpider
             int commentBits = 0;
             int ply = 0;
             int depth = 0;
-            LinkLabel linkLabel = new LinkLabel(); ;
+            LinkLabel linkLabel = new LinkLabel();
 
             StringBuilder thisComment = new StringBuilder();
 
@@ -2066,8 +2064,8 @@ namespace ChessSpider
                             {
                                 // Each move link's Tag holds its ply, which is used for jumping to
                                 // it, highlighting it and saving it.
-                                var ls = int.Parse(((LinkLabel)sender).Tag.ToString());
-                                GotoPosition(CurrentGame.StartingPosition, ls);
+                                var clickedPly = int.Parse(((LinkLabel)sender).Tag.ToString());
+                                GotoPosition(CurrentGame.StartingPosition, clickedPly);
                             };
 
                             Links.Add(linkLabel);
@@ -2103,27 +2101,27 @@ namespace ChessSpider
                 // Handle comment processing
                 if (testMove.Contains('}') && commentBits == 0)
                 {
-                    string x = thisComment.ToString();
-                    bool isObsolete = false;
+                    string commentText = thisComment.ToString();
+                    bool isHidden = false;
                     // Comments holding %evp, %mdl or %emt commands are not displayed.
-                    if (x.IndexOf("%evp", StringComparison.OrdinalIgnoreCase) != -1 ||
-                        x.IndexOf("%mdl", StringComparison.OrdinalIgnoreCase) != -1 ||
-                        x.IndexOf("%emt", StringComparison.OrdinalIgnoreCase) != -1)
+                    if (commentText.IndexOf("%evp", StringComparison.OrdinalIgnoreCase) != -1 ||
+                        commentText.IndexOf("%mdl", StringComparison.OrdinalIgnoreCase) != -1 ||
+                        commentText.IndexOf("%emt", StringComparison.OrdinalIgnoreCase) != -1)
                     {
                         //non-displayble comment in PGN
-                        isObsolete = true;
+                        isHidden = true;
                     }
-                    if (!isObsolete)
+                    if (!isHidden)
                     {
                         //PGN cannot have open bracket/close bracket at end of comment, so clean it up
-                        if (x.Length > 0 && x[0] == '(') x = x[1..];
-                        if (x.Length > 0 && x[x.Length - 1] == ')') x = x[..^1];
-                        if (x.EndsWith(") ")) x = x[..^2];
+                        if (commentText.Length > 0 && commentText[0] == '(') commentText = commentText[1..];
+                        if (commentText.Length > 0 && commentText[commentText.Length - 1] == ')') commentText = commentText[..^1];
+                        if (commentText.EndsWith(") ")) commentText = commentText[..^2];
 
                         // Create a label for the comment with comment styling (italic)
                         linkLabel = new LinkLabel()
                         {
-                            Text = x,
+                            Text = commentText,
                             AutoSize = true,
                             Tag = (isAnnotationSymbol ? "Annotation" : ""),
                             Visible = true,
@@ -2147,14 +2145,14 @@ namespace ChessSpider
             }
 
             //Finally, replace piece letters in move links with piece symbols
-            var linkLabels = Links.Where(l => int.TryParse((string)l.Tag.ToString(), out int w));
+            var linkLabels = Links.Where(l => int.TryParse(l.Tag.ToString(), out _));
             foreach (LinkLabel l in linkLabels)
             {
                 ReplaceChessPieces(l);
             }
 
             //Tidy up
-            if (Links.Count > 0 && (string)Links[0].Tag.ToString() == string.Empty)//Start of game, therefore White to play
+            if (Links.Count > 0 && Links[0].Tag.ToString() == string.Empty)//Start of game, therefore White to play
             {
                 Links[0].LinkColor = MainLineColor;
             }
@@ -2198,11 +2196,11 @@ namespace ChessSpider
             ShowNextBatchOfMoves();
 
             //Flip Image?
-            byte fl = Flipped;
+            byte wasFlipped = Flipped;
             // Files named "*_Black.pgn" force the board to be flipped. Nothing here unflips it for
             // other files.
             if (CurrentPGNFile.IndexOf("_Black.pgn", StringComparison.OrdinalIgnoreCase) != -1) Flipped = 1;
-            if (fl != Flipped) await RefreshBoard();
+            if (wasFlipped != Flipped) await RefreshBoard();
 
         }
 
@@ -2362,7 +2360,7 @@ namespace ChessSpider
         #endregion
 
         #region Local navigation event handlers
-        private async Task mf()
+        private async Task MoveNext()
         {
             var splitMoves = CurrentGame.SplitMoves;
             if (CurrentPly < splitMoves.Length)
@@ -2399,7 +2397,7 @@ namespace ChessSpider
         /// <summary>
         /// Steps exactly one token forward, so it also enters variations.
         /// </summary>
-        private async Task mf1()
+        private async Task MoveNextNested()
         {
             var splitMoves = CurrentGame.SplitMoves;
             if (CurrentPly < splitMoves.Length)
@@ -2408,7 +2406,7 @@ namespace ChessSpider
             }
         }
 
-        private async Task mb()
+        private async Task MoveBack()
         {
             if (CurrentPly > 0)
             {
@@ -2442,7 +2440,7 @@ namespace ChessSpider
             }
         }
 
-        private async Task mb1()
+        private async Task MoveBackNested()
         {
             if (CurrentPly > 0)
             {
@@ -2456,7 +2454,7 @@ namespace ChessSpider
             if (newply >= 0 && newply <= CurrentGame.SplitMoves.Length)
             {
                 // onMove is 0 (Side.white) when WhiteMove is true, which is when White moves first.
-                byte onMove = (byte)(CurrentGame.WhiteMove ? 0 : 1);
+                byte onMove = (byte)(CurrentGame.WhiteMove ? Side.white : Side.black);
                 PositionParser positionParser = new PositionParser();
                 positionParser.InitPositionInfo(initialPositionOrSetup, ref positionParser.LastPosition, ref positionParser.ParentPosition, ref positionParser.posStack, onMove);
                 GamePosition CurrentPosition = new GamePosition
@@ -2478,7 +2476,7 @@ namespace ChessSpider
                 // 0..move count return a copy of the starting position.
                 for (int ply = 0; ply < newply; ply++)
                 {
-                    var move = CurrentGame.SplitMoves[ply].ToString();
+                    var move = CurrentGame.SplitMoves[ply];
                     CurrentPosition = positionParser.GetCurrentPosition(move, ref HasError, ref PiecesCount, searchedPositionPiecesCount, ref from, ref to, ref removedPos, noCapOrPawn);
                 }
 
@@ -2488,7 +2486,7 @@ namespace ChessSpider
                 if (updatePosition)
                 {
                     CurrentGame.GamePosition = (byte[])CurrentPosition.Position.Clone();
-                    await UpdateBoardPosition(CurrentPosition.Position, CurrentPosition.onMove == (byte)Side.white ? true : false);
+                    await UpdateBoardPosition(CurrentPosition.Position, CurrentPosition.onMove == (byte)Side.white);
                     CurrentPly = newply;
 
                     this.Invoke(new Action(() =>
@@ -2638,7 +2636,7 @@ namespace ChessSpider
             btnMoveToBottom.Height = 30;
             btnMoveToBottom.Location = new Point(dgvGames.Right - 230, dgvGames.Bottom + 5);
 
-            btnMoveToTop.Width = 100; ;
+            btnMoveToTop.Width = 100;
             btnMoveToTop.Height = 30;
             btnMoveToTop.Location = new Point(dgvGames.Right - 100, dgvGames.Bottom + 5);
         }
@@ -2659,7 +2657,7 @@ namespace ChessSpider
 
         #region Game Loading Methods
 
-        private async Task LoadIt(DataGridViewRow row)
+        private async Task LoadGameFromRow(DataGridViewRow row)
         {
             // Access the entire row's data using DataRowView
             if (row.DataBoundItem is DataRowView dataRowView)
@@ -2701,7 +2699,7 @@ namespace ChessSpider
             if (isBusy) return;
             if (CheckLoadedGame())
             {
-                await mb();
+                await MoveBack();
             }
         }
 
@@ -2709,14 +2707,14 @@ namespace ChessSpider
         {
             if (isBusy) return;
             if (CheckLoadedGame())
-                await mb1();
+                await MoveBackNested();
         }
 
         private async Task picMoveNextNested_Click(object sender, EventArgs e)
         {
             if (isBusy) return;
             if (CheckLoadedGame())
-                await mf1();
+                await MoveNextNested();
         }
 
         private async Task picMoveNext_Click(object sender, EventArgs e)
@@ -2724,7 +2722,7 @@ namespace ChessSpider
             if (isBusy) return;
             if (CheckLoadedGame())
             {
-                await mf();
+                await MoveNext();
             }
         }
 
@@ -2934,7 +2932,7 @@ namespace ChessSpider
                 // filter is applied.
                 CurrentGame.GameNumber = int.Parse(dgvGames.CurrentCell.Value.ToString()); //contains the actual game number
                 var selectedRow = dgvGames.Rows[newInd];
-                await LoadIt(selectedRow);
+                await LoadGameFromRow(selectedRow);
             }
             else
             {
@@ -2953,7 +2951,7 @@ namespace ChessSpider
                 dgvGames.CurrentCell = dgvGames.Rows[newInd].Cells[0];
                 CurrentGame.GameNumber = int.Parse(dgvGames.CurrentCell.Value.ToString()); //contains the actual game number
                 var selectedRow = dgvGames.Rows[newInd];
-                await LoadIt(selectedRow);
+                await LoadGameFromRow(selectedRow);
             }
             else
             {
@@ -3111,7 +3109,7 @@ namespace ChessSpider
                 dgvGames.CurrentCell = dgvGames.Rows[newInd].Cells[0];
                 CurrentGame.GameNumber = int.Parse(dgvGames.CurrentCell.Value.ToString()); //contains the actual game number
                 var selectedRow = dgvGames.Rows[newInd];
-                await LoadIt(selectedRow);
+                await LoadGameFromRow(selectedRow);
             }
         }
 
@@ -3124,7 +3122,7 @@ namespace ChessSpider
                 dgvGames.CurrentCell = dgvGames.Rows[newInd].Cells[0];
                 CurrentGame.GameNumber = int.Parse(dgvGames.CurrentCell.Value.ToString()); //contains the actual game number
                 var selectedRow = dgvGames.Rows[newInd];
-                await LoadIt(selectedRow);
+                await LoadGameFromRow(selectedRow);
             }
         }
 

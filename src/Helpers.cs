@@ -74,8 +74,8 @@ namespace ChessSpider
         }
 
         /// <summary>
-        /// The notation for GameForm.ParseIt with comments, NAGs and move numbers kept, spaced so
-        /// that comments and NAGs stand apart from the moves: the moves ParseIt counts are then
+        /// The notation for GameForm.BuildNotationLinks with comments, NAGs and move numbers kept, spaced so
+        /// that comments and NAGs stand apart from the moves: the moves BuildNotationLinks counts are then
         /// the tokens of ModifyPGNmoves. A ';' comment becomes a {} comment.
         /// </summary>
         public static string ModifyPGNmovesForDisplay(string notation)
@@ -98,7 +98,7 @@ namespace ChessSpider
                 }
                 else if (inComment && !lineComment && c == '}')
                 {
-                    // "})" stays together: ParseIt closes the variation after the comment.
+                    // "})" stays together: BuildNotationLinks closes the variation after the comment.
                     sb.Append(i + 1 < notation.Length && notation[i + 1] == ')' ? "}" : "} ");
                     inComment = false;
                 }
@@ -113,7 +113,7 @@ namespace ChessSpider
 
         /// <summary>
         /// The token without brackets and glyphs, with castling written with zeros and a
-        /// promotion without '=' put in the form ParseIt's isMove knows: "(0-0!" gives "O-O".
+        /// promotion without '=' put in the form BuildNotationLinks's isMove knows: "(0-0!" gives "O-O".
         /// </summary>
         public static string CleanPgnMove(string token)
         {
