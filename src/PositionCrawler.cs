@@ -45,7 +45,7 @@ namespace ChessSpider
             BlackRepertoireGames = new List<GameInfo> ();
         }
 
-        public void DoIt (List<byte[]> WhitePositions, List<byte[]> BlackPositions)
+        public void Run (List<byte[]> WhitePositions, List<byte[]> BlackPositions)
         {
             this.WhitePositions = WhitePositions;
             this.BlackPositions = BlackPositions;
@@ -208,14 +208,14 @@ namespace ChessSpider
 
             var ParentStack = new Stack<byte[]> ();
             // Values above 64 mark that no piece square is known yet.
-            var currentWhitePiecePosition = 1000; //a arbitrary value > 64 to determine impossible values
-            var currentBlackPiecePosition = 1000; //a arbitrary value > 64 to determine impossible values
+            var from = 1000; //a arbitrary value > 64 to determine impossible values
+            var to = 1000; //a arbitrary value > 64 to determine impossible values
             currentPly = 0;
             while (currentPly < gameplies) {
-                string move = strMoves[currentPly].ToString ();
+                string move = strMoves[currentPly];
                 GamePosition CurrentPosition = parser.GetCurrentPosition (
                     move, ref AlternativeLineFound, ref PiecesCount, null, 
-                    ref currentWhitePiecePosition, ref currentBlackPiecePosition, ref ParentStack, false
+                    ref from, ref to, ref ParentStack, false
                 );
 
                 int WPositionIndex = WhitePositions.FindIndex (wp => PositionParser.ArePositionsEqual (wp, CurrentPosition.Position));
@@ -266,35 +266,34 @@ namespace ChessSpider
                 sb.Append (plies[foundPositionPly + k]).Append (' ');
             } while ((foundPositionPly + k + 1) < plies.Length && !plies[foundPositionPly + k].Contains (move));
 
-            //hide this line
-            string hideThisLine = "{[#]} ";
+            string diagramMarker = "{[#]} ";
             int countClosures = plies[foundPositionPly + k].Count (b => b == ')');
             // Closing brackets on the matched token are moved after the marker so the marker stays
             // inside the same variation.
             if (countClosures > 0) { //move closure element to the end of the line
-                string moveAux = plies[foundPositionPly + k].Replace (")", "");
-                string aux = sb.ToString ();
-                int lastAux = aux.LastIndexOf (plies[foundPositionPly + k]);
-                if (lastAux != -1) {
+                string moveWithoutClosures = plies[foundPositionPly + k].Replace (")", "");
+                string notationSoFar = sb.ToString ();
+                int lastMoveIndex = notationSoFar.LastIndexOf (plies[foundPositionPly + k]);
+                if (lastMoveIndex != -1) {
                     sb.Clear ();
-                    sb.Append (aux.AsSpan (0, lastAux));
-                    sb.Append (moveAux);
-                    sb.Append (aux.AsSpan (lastAux + plies[foundPositionPly + k].Length));
+                    sb.Append (notationSoFar.AsSpan (0, lastMoveIndex));
+                    sb.Append (moveWithoutClosures);
+                    sb.Append (notationSoFar.AsSpan (lastMoveIndex + plies[foundPositionPly + k].Length));
                 }
-                sb = sb.Append (hideThisLine);
+                sb.Append (diagramMarker);
                 for (int i = 0; i < countClosures; i++) {
                     sb.Append (')');
                 }
                 sb.Append (' ');
             } else {
-                sb.Append (hideThisLine);
+                sb.Append (diagramMarker);
             }
 
             var sbTrail = new StringBuilder ();
             sbTrail.Append (string.Join (" ", plies, foundPositionPly + k + 1, (plies.Length - foundPositionPly - k - 1)));
-            var sb2 = new StringBuilder (gameHeader).Append ("\r\n").Append (sb).Append (sbTrail).Append (" ").Append (result);
+            var sbGame = new StringBuilder (gameHeader).Append ("\r\n").Append (sb).Append (sbTrail).Append (" ").Append (result);
             RepertoireGames.Add (new GameInfo {
-                GameString = sb2.ToString (),
+                GameString = sbGame.ToString (),
                 RepertoireLineIndex = index
             });
         }

@@ -6,9 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Configuration;
 using System.Drawing;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
-using System.Windows.Forms.Design;
-using System.Drawing.Text;
 
 namespace ChessSpider
 {
@@ -221,7 +218,7 @@ namespace ChessSpider
                 // TextChanged puts back the default for anything unparsable, and MaxLength 4 keeps
                 // the value well inside int range.
                 PositionCrawler positionCrawler = new PositionCrawler(TWIC, Int32.Parse(txtMinElo.Text), lblInfo, criteria);
-                positionCrawler.DoIt(WhitePositions, BlackPositions);
+                positionCrawler.Run(WhitePositions, BlackPositions);
 
                 this.EnableInputFields(true);
                 Application.UseWaitCursor = false;
@@ -254,7 +251,7 @@ namespace ChessSpider
 
                 EloCriteria criteria = rbtOne.Checked ? EloCriteria.One : rbtBoth.Checked ? EloCriteria.Both : EloCriteria.Average;
                 PositionCrawler positionCrawler = new PositionCrawler(PGNFileInput, Int32.Parse(txtMinElo.Text), lblInfo, criteria);
-                positionCrawler.DoIt(WhitePositions, BlackPositions);
+                positionCrawler.Run(WhitePositions, BlackPositions);
 
                 this.EnableInputFields(true);
                 Application.UseWaitCursor = false;
@@ -278,7 +275,7 @@ namespace ChessSpider
         private void ExcludeUncheckedPositions()
         {
             // White
-            WhitePositions = Enumerable.ToList(RepertoireLineParser.AllWhitePositions);
+            WhitePositions = RepertoireLineParser.AllWhitePositions.ToList();
             // Walks backwards so each RemoveAt only shifts entries already visited. With items
             // 0..4 and 1 and 3 unchecked, 3 goes first and then 1, leaving positions 0, 2 and 4.
             for (int i = lvWhitePositions.Items.Count - 1; ((i >= 0) && (WhitePositions.Count > 0)); i--)
@@ -290,7 +287,7 @@ namespace ChessSpider
             }
 
             // Black
-            BlackPositions = Enumerable.ToList(RepertoireLineParser.AllBlackPositions);
+            BlackPositions = RepertoireLineParser.AllBlackPositions.ToList();
             // Same backward walk and index pairing as for White.
             for (int i = lvBlackPositions.Items.Count - 1; ((i >= 0) && (BlackPositions.Count > 0)); i--)
             {
@@ -338,7 +335,7 @@ namespace ChessSpider
             {
                 // Image i is added in step with item i, so the image index given to the
                 // ListViewItem matches.
-                imgs.Images.Add(Helpers.GetImage(WhitePositions!.ElementAt(i), false));
+                imgs.Images.Add(Helpers.GetImage(WhitePositions[i], false));
 
                 // Labels are 1-based: the first position shows as "Position 1".
                 ListViewItem item = new ListViewItem($"Position {(i + 1)}", i);
@@ -380,7 +377,7 @@ namespace ChessSpider
             for (int i = 0; i < BlackPositions!.Count; i++)
             {
                 // Black boards pass true to GetImage where White passes false.
-                imgs.Images.Add(Helpers.GetImage(BlackPositions!.ElementAt(i), true));
+                imgs.Images.Add(Helpers.GetImage(BlackPositions[i], true));
 
                 ListViewItem item = new ListViewItem($"Position {(i + 1)}", i);
                 item.ForeColor = System.Drawing.Color.White;
@@ -455,7 +452,7 @@ namespace ChessSpider
         private void lvWhitePositions_MouseMove(object? sender, MouseEventArgs e)
         {
             // Point Y > 2 + (ListView item count x image height) does not produce 'hand' cursor if hovering on empty space below
-            if (e.Y > 2 + (lvWhitePositions.Items.Count * (200)))
+            if (e.Y > 2 + (lvWhitePositions.Items.Count * 200))
             {
                 lvWhitePositions.Cursor = Cursors.Default;
             }
@@ -468,7 +465,7 @@ namespace ChessSpider
         private void lvBlackPositions_MouseMove(object? sender, MouseEventArgs e)
         {
             // Point Y > 2 + (ListView item count x image height) does not produce 'hand' cursor if hovering on empty space below
-            if (e.Y > 2 + (lvBlackPositions.Items.Count * (200)))
+            if (e.Y > 2 + (lvBlackPositions.Items.Count * 200))
             {
                 lvBlackPositions.Cursor = Cursors.Default;
             }

@@ -38,7 +38,7 @@ public class SpiderTests
     static string Crawl(string pgn, EloCriteria criteria, out string black)
     {
         var crawler = new PositionCrawler(pgn, 2400, new Label(), criteria);
-        crawler.DoIt([Ui.After("e4 c5"), Ui.After("e4 e5 Nf3")], [Ui.After("e4 c5"), Ui.After("d4 d5 c4")]);
+        crawler.Run([Ui.After("e4 c5"), Ui.After("e4 e5 Nf3")], [Ui.After("e4 c5"), Ui.After("d4 d5 c4")]);
         black = File.ReadAllText(PositionCrawler.PGNBlackOutput);
         return File.ReadAllText(PositionCrawler.PGNWhiteOutput);
     }
