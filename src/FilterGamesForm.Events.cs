@@ -399,7 +399,7 @@ namespace ChessSpider
                     position = (byte[])PositionParser.initialPosition.Clone();
 
                 // Converts pixel coordinates to a 1-based file and rank, where rank 8 is at the
-                // top. With SquareSize 60, a click at X=130, Y=10 gives file 3 and rank 8.
+                // top. With SquareSize 25, a click at X=60, Y=10 gives file 3 and rank 8.
                 int file = X / SquareSize + 1;
                 int rank = 9 - (Y / SquareSize + 1);
 
@@ -509,8 +509,8 @@ namespace ChessSpider
             for (int curr = 0; curr < 64; curr++)
             {
                 // Index 0 maps to file 1 and rank 1, and index 63 maps to file 8 and rank 8.
-                int file = (int)(curr % 8) + 1;
-                int rank = (int)(curr / 8) + 1;
+                int file = curr % 8 + 1;
+                int rank = curr / 8 + 1;
 
                 // The flip is applied here and then undone inside DropPiece, so the square that
                 // DropPiece computes again matches curr.

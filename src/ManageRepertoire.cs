@@ -3,7 +3,7 @@ namespace ChessSpider;
 public partial class ManageRepertoire : Form
 {
     private readonly ToolTip toolTip = new();
-    private System.Collections.Generic.Dictionary<byte[], Image> dictImages = [];
+    private Dictionary<byte[], Image> dictImages = [];
     private bool Flipped { get; set; } = false;
     private byte[] CurrentPosition { get; set; }
     private List<byte[]> RepertoirePositions { get; set; }
@@ -26,7 +26,7 @@ public partial class ManageRepertoire : Form
         RepertoireFileName = repFile;
         Flipped = flipped;
         // picImage updates
-        picCurrentPosition.Image = this.CurrentPosition.GetImage(false);;
+        picCurrentPosition.Image = this.CurrentPosition.GetImage(false);
         // Set the AutoPopDelay for the ToolTip
         toolTip.AutoPopDelay = 3000;
         // Set the InitialDelay for the ToolTip
@@ -84,17 +84,17 @@ public partial class ManageRepertoire : Form
             // dictImages is keyed by array reference, so two equal positions held in different
             // arrays each get their own entry; a flip must bypass the cache or stale orientations
             // would be reused.
-            if (dictImages.ContainsKey(positions.ElementAt(i)) && !justFlipped)
+            if (dictImages.ContainsKey(positions[i]) && !justFlipped)
             {
-                image = dictImages[positions.ElementAt(i)];
+                image = dictImages[positions[i]];
             }
             else
             {
-                image = positions.ElementAt(i).GetImage(this.Flipped);
+                image = positions[i].GetImage(this.Flipped);
                 // Overwrites the cached image, disposing the old one, so later refreshes without a
                 // flip show the new orientation.
-                if (dictImages.TryGetValue(positions.ElementAt(i), out Image old)) old.Dispose();
-                dictImages[positions.ElementAt(i)] = image;
+                if (dictImages.TryGetValue(positions[i], out Image old)) old.Dispose();
+                dictImages[positions[i]] = image;
             }
 
             var img = new PictureBox
@@ -134,7 +134,7 @@ public partial class ManageRepertoire : Form
         this.pnlRepertoirePositions.ResumeLayout();
     }
 
-    private void ManageRepertoireForm_Load(System.Object sender, System.EventArgs e)
+    private void ManageRepertoireForm_Load(object sender, EventArgs e)
     {
         this.lblCurrentRepertoireFile.Text = RepertoireFileName;
         // Loads positions from the file; if parsing yields null the dialog closes instead of
@@ -175,7 +175,7 @@ public partial class ManageRepertoire : Form
             Console.Beep(1000, 200);
     }
 
-    private void btnAddToRepertoire_Click(System.Object sender, System.EventArgs e)
+    private void btnAddToRepertoire_Click(object sender, EventArgs e)
     {
         // Skips the add when an equal position is already present, leaving the panel unchanged.
         if (!RepertoirePositions.Any((p) => PositionParser.ArePositionsEqual(CurrentPosition, p)))
@@ -190,13 +190,13 @@ public partial class ManageRepertoire : Form
         }
     }
 
-    private void Form_FormClosing(System.Object sender, FormClosingEventArgs e)
+    private void Form_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (MessageBox.Show("Are you sure? Unsaved changes will be lost.", "ChessSpider!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             e.Cancel = true;
     }
 
-    private void btnSave_Click(System.Object sender, System.EventArgs e)
+    private void btnSave_Click(object sender, EventArgs e)
     {
         if (MessageBox.Show("Are you sure? The previous file will be overwritten.", "ChessSpider!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
@@ -209,7 +209,7 @@ public partial class ManageRepertoire : Form
         }
     }
 
-    private void btnAddFENToRepertoire_Click(System.Object sender, System.EventArgs e)
+    private void btnAddFENToRepertoire_Click(object sender, EventArgs e)
     {
         var fen = txtFEN.Text;
         var validPosition = FEN.GetPositionFromFEN(fen);

@@ -80,7 +80,7 @@ namespace ChessSpider
         /// <summary>
         /// The game length = number of plies / 2 where a ply = 1 move (white or black).
         /// </summary>
-        public ushort Length => (ushort)((ushort)(this.PlyCount / 2) + this.PlyCount % 2);
+        public ushort Length => (ushort)(this.PlyCount / 2 + this.PlyCount % 2);
 
         /// <summary>
         /// The game board in FEN notation.
@@ -229,7 +229,7 @@ namespace ChessSpider
             StringBuilder sb = new StringBuilder();
             
             // Main game information
-            _ = sb.Append(White).Append(" - ").Append(Black);
+            sb.Append(White).Append(" - ").Append(Black);
 
             // Event information (optional)
             if (!string.IsNullOrEmpty(Event))
@@ -241,18 +241,18 @@ namespace ChessSpider
 
             // Date information (optional)
             if (!string.IsNullOrEmpty(Date))
-                _ = sb.Append(SPACE).Append(Date).Replace(".??", string.Empty);
+                sb.Append(SPACE).Append(Date).Replace(".??", string.Empty);
 
             // ECO information (optional)
             if (!string.IsNullOrEmpty(ECO))
-                _ = sb.Append(SPACE).Append(OPEN_ROUND_PAREN).Append(ECO).Append(CLOSE_ROUND_PAREN);
+                sb.Append(SPACE).Append(OPEN_ROUND_PAREN).Append(ECO).Append(CLOSE_ROUND_PAREN);
 
             // Result information
-            _ = sb.Append(COMMA).Append(SPACE).Append(Result?.Replace("1/2", "½"));
+            sb.Append(COMMA).Append(SPACE).Append(Result?.Replace("1/2", "½"));
 
             // Annotator information (optional)
             if (!string.IsNullOrEmpty(Annotator))
-                _ = sb.Append(SPACE).Append(OPEN_ROUND_PAREN).Append(Annotator).Append(CLOSE_ROUND_PAREN);
+                sb.Append(SPACE).Append(OPEN_ROUND_PAREN).Append(Annotator).Append(CLOSE_ROUND_PAREN);
 
             return sb.ToString();
         }

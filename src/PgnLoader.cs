@@ -179,17 +179,17 @@ namespace ChessSpider
                 if (gamesLoaded % BatchSize == 0) {
                     int games_per_second;
                     TimeSpan ts = DateTime.Now - timeStart;
-                    int toits = (int)ts.TotalSeconds;
-                    if (toits > 0) {
-                        games_per_second = gamesLoaded / toits;
+                    int seconds = (int)ts.TotalSeconds;
+                    if (seconds > 0) {
+                        games_per_second = gamesLoaded / seconds;
                         // The label may belong to the UI thread while this runs elsewhere, so the
                         // update is marshalled when needed.
                         if (lblInfo.InvokeRequired) {
                             lblInfo.Invoke (() => {
-                                lblInfo.Text = $"{gamesLoaded} games loaded in {toits}s ({games_per_second} games/s)";
+                                lblInfo.Text = $"{gamesLoaded} games loaded in {seconds}s ({games_per_second} games/s)";
                             });
                         } else {
-                            lblInfo.Text = $"{gamesLoaded} games loaded in {toits}s ({games_per_second} games/s)";
+                            lblInfo.Text = $"{gamesLoaded} games loaded in {seconds}s ({games_per_second} games/s)";
                         }
                     }
                 }

@@ -83,7 +83,7 @@ namespace ChessSpider
 
         private string GetLatestZipFile(string html)
         {
-            uint maxDD = 0;
+            uint maxNumber = 0;
             string maxUrl = "";
 
             foreach (Match file in Regex.Matches(html, ZipLocator))
@@ -98,9 +98,9 @@ namespace ChessSpider
                     // is not a plain number is skipped.
                     // The test is strictly greater, so the first of equal numbers wins and 0 never
                     // counts as found.
-                    if (uint.TryParse(url.AsSpan(pos, url.Length - pos).ToString().ToLower().Replace("twic", "").Replace("g.zip", ""), out uint thisDD) && thisDD > maxDD)
+                    if (uint.TryParse(url.AsSpan(pos, url.Length - pos).ToString().ToLower().Replace("twic", "").Replace("g.zip", ""), out uint number) && number > maxNumber)
                     {
-                        maxDD = thisDD;
+                        maxNumber = number;
                         maxUrl = url;
                     }
                 }
@@ -108,7 +108,7 @@ namespace ChessSpider
             // Now that we know the file name of the most recent games, download it and
             // extract it.
 
-            if (maxDD > 0)
+            if (maxNumber > 0)
             {
                 int pos = maxUrl.LastIndexOf("/") + 1;
                 string fn = maxUrl.AsSpan(pos, maxUrl.Length - pos).ToString();
