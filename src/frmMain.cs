@@ -329,7 +329,7 @@ namespace ChessSpider
             this.lvWhitePositions.Clear();
             this.lvWhitePositions.BeginUpdate();
 
-            System.Windows.Forms.ImageList imgs = new System.Windows.Forms.ImageList();
+            ImageList imgs = new ImageList();
             imgs.ImageSize = new Size(200, 200);
             for (int i = 0; i < WhitePositions!.Count; i++)
             {
@@ -339,7 +339,7 @@ namespace ChessSpider
 
                 // Labels are 1-based: the first position shows as "Position 1".
                 ListViewItem item = new ListViewItem($"Position {(i + 1)}", i);
-                item.ForeColor = System.Drawing.Color.White;
+                item.ForeColor = Color.White;
                 this.lvWhitePositions.Items.Add(item);
                 // Every position starts ticked, so a fresh load searches all of them until the
                 // user unticks some.
@@ -349,7 +349,7 @@ namespace ChessSpider
             // The image list is attached only after all images are added, at 200x200 each.
             this.lvWhitePositions.LargeImageList?.Dispose();
             this.lvWhitePositions.LargeImageList = imgs;
-            this.lvWhitePositions.View = System.Windows.Forms.View.LargeIcon;
+            this.lvWhitePositions.View = View.LargeIcon;
             this.lvWhitePositions.Visible = true;
             this.lvWhitePositions.EndUpdate();
             lvWhitePositions.Show();
@@ -372,7 +372,7 @@ namespace ChessSpider
             this.lvBlackPositions.Clear();
             this.lvBlackPositions.BeginUpdate();
 
-            System.Windows.Forms.ImageList imgs = new System.Windows.Forms.ImageList();
+            ImageList imgs = new ImageList();
             imgs.ImageSize = new Size(200, 200);
             for (int i = 0; i < BlackPositions!.Count; i++)
             {
@@ -380,7 +380,7 @@ namespace ChessSpider
                 imgs.Images.Add(Helpers.GetImage(BlackPositions[i], true));
 
                 ListViewItem item = new ListViewItem($"Position {(i + 1)}", i);
-                item.ForeColor = System.Drawing.Color.White;
+                item.ForeColor = Color.White;
                 this.lvBlackPositions.Items.Add(item);
                 // All Black positions start ticked as well.
                 item.Checked = true;
@@ -388,7 +388,7 @@ namespace ChessSpider
 
             this.lvBlackPositions.LargeImageList?.Dispose();
             this.lvBlackPositions.LargeImageList = imgs;
-            this.lvBlackPositions.View = System.Windows.Forms.View.LargeIcon;
+            this.lvBlackPositions.View = View.LargeIcon;
             this.lvBlackPositions.Visible = true;
             this.lvBlackPositions.EndUpdate();
             lvBlackPositions.Show();
