@@ -74,9 +74,10 @@ namespace ChessSpider
         }
 
         /// <summary>
-        /// The notation for GameForm.BuildNotationLinks with comments, NAGs and move numbers kept, spaced so
-        /// that comments and NAGs stand apart from the moves: the moves BuildNotationLinks counts are then
-        /// the tokens of ModifyPGNmoves. A ';' comment becomes a {} comment.
+        /// The notation for GameForm.BuildNotationLinks with comments, NAGs and move numbers kept,
+        /// spaced so that comments and NAGs stand apart from the moves: the moves
+        /// BuildNotationLinks counts are then the tokens of ModifyPGNmoves. A ';' comment becomes
+        /// a {} comment.
         /// </summary>
         public static string ModifyPGNmovesForDisplay(string notation)
         {
@@ -113,7 +114,8 @@ namespace ChessSpider
 
         /// <summary>
         /// The token without brackets and glyphs, with castling written with zeros and a
-        /// promotion without '=' put in the form BuildNotationLinks's isMove knows: "(0-0!" gives "O-O".
+        /// promotion without '=' put in the form that isMove in BuildNotationLinks knows: "(0-0!"
+        /// gives "O-O".
         /// </summary>
         public static string CleanPgnMove(string token)
         {
