@@ -1715,7 +1715,7 @@ namespace ChessSpider
 
                     await GetGameData(GameNumber, refreshNotationPanel, ply);
 
-                    if (currentIndex >= 0 && currentIndex < dgvGames.Rows.Count-1)
+                    if (currentIndex >= 0 && currentIndex < dgvGames.Rows.Count)
                     {
                         dgvGames.CurrentCell = dgvGames.Rows[currentIndex].Cells[0];
                         dgvGames.ClearSelection();

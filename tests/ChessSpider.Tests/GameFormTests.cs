@@ -125,6 +125,13 @@ public class GameFormTests
         }
         while (form.CurrentGame.GameNumber == 4);
         Assert.Equal(form.CurrentGame.GameNumber.ToString(), Ui.Get<DataGridView>(form, "dgvGames").CurrentRow.Cells[0].Value.ToString());
+
+        // A start that restores the last game makes its row the current one.
+        Properties.Settings.Default.LastGameNumber = 4;
+        using var restarted = Ui.Start(keepSettings: true);
+        Ui.Answer("OK");
+        Ui.Call(restarted, "menuGame_LoadNextGame_Click", restarted, EventArgs.Empty);
+        Assert.Equal(["No more games here!"], Ui.Messages);
     }
 
     [Fact]
